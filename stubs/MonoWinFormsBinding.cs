@@ -1,0 +1,168 @@
+// Stand-in for the .NET Framework's Windows Forms data binding where Mono's (6.8) falls short of
+// it. Mono's list boxes and combo boxes ignore the table path of a DisplayMember such as
+// "Components.ComponentName": they list the data source itself instead of its Components rows and
+// do not share the Components currency manager with the other controls. And its related currency
+// managers, behind a grid bound to "Components.ComponentsEventData", throw when the parent list is
+// empty. Its grids throw when their list moves before their window is made, and over an empty
+// list they give row 0 as the current row. Its currency managers raise PositionChanged when a list
+// without a current row is replaced by another without one, and no CurrentChanged when a list gets
+// its first current row. When the program loads under Mono, these patches (made
+// with Harmony) give the .NET behaviour; on the .NET Framework nothing is patched.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Windows.Forms;
+using HarmonyLib;
+
+namespace System.Runtime.CompilerServices
+{
+	[AttributeUsage(AttributeTargets.Method, Inherited = false)]
+	internal sealed class ModuleInitializerAttribute : Attribute {}
+}
+
+namespace MonoWinForms
+{
+	internal static class MonoWinFormsBinding
+	{
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void Apply()
+		{
+			if (Type.GetType("Mono.Runtime") == null)
+				return;
+			Harmony harmony = new Harmony("RALVAVO.MonoWinFormsBinding");
+			harmony.Patch(AccessTools.Method(typeof(ListControl), "ConnectToDataSource"),
+				transpiler: new HarmonyMethod(typeof(MonoWinFormsBinding), "ListManagerOfPath"));
+			harmony.Patch(AccessTools.Method(typeof(ListControl), "FilterItemOnProperty", new Type[] { typeof(object), typeof(string) }),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FieldOfPath"));
+			harmony.Patch(AccessTools.PropertySetter(typeof(ListControl), "DisplayMember"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ListOfPath"));
+			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerPositionChanged"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowBeforeHandle"));
+			harmony.Patch(AccessTools.PropertyGetter(typeof(DataGrid), "CurrentRowIndex"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoCurrentRowWhenEmpty"));
+			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ChangeRecordState"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoPositionNoChange"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FirstCurrentIsAChange"));
+			Type related = typeof(Control).Assembly.GetType("System.Windows.Forms.RelatedCurrencyManager");
+			HarmonyMethod childList = new HarmonyMethod(typeof(MonoWinFormsBinding), "ChildListOfParent");
+			harmony.Patch(AccessTools.Constructor(related, new Type[] { typeof(BindingManagerBase), typeof(PropertyDescriptor) }), transpiler: childList);
+			harmony.Patch(AccessTools.Method(related, "parent_PositionChanged"), transpiler: childList);
+		}
+
+		/// <summary>
+		/// In ListControl.ConnectToDataSource, BindingContext[DataSource] becomes
+		/// BindingContext[DataSource, path of DisplayMember].
+		/// </summary>
+		private static IEnumerable<CodeInstruction> ListManagerOfPath(IEnumerable<CodeInstruction> instructions)
+		{
+			MethodInfo getItem = AccessTools.Method(typeof(BindingContext), "get_Item", new Type[] { typeof(object) });
+			foreach (CodeInstruction instruction in instructions)
+			{
+				if (instruction.Calls(getItem))
+				{
+					yield return new CodeInstruction(OpCodes.Ldarg_0).MoveLabelsFrom(instruction);
+					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(MonoWinFormsBinding), "ListManager"));
+				}
+				else
+					yield return instruction;
+			}
+		}
+
+		private static BindingManagerBase ListManager(BindingContext context, object dataSource, ListControl control)
+		{
+			int dot = control.DisplayMember.LastIndexOf('.');
+			return context[dataSource, dot < 0 ? "" : control.DisplayMember.Substring(0, dot)];
+		}
+
+		/// <summary>
+		/// After DisplayMember names a path, the items are the rows of that path's list.
+		/// </summary>
+		private static void ListOfPath(ListControl __instance)
+		{
+			AccessTools.Method(typeof(ListControl), "OnDataSourceChanged").Invoke(__instance, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// A list item's text is the field after the path of DisplayMember.
+		/// </summary>
+		private static void FieldOfPath(ref string field)
+		{
+			if (field != null)
+				field = field.Substring(field.LastIndexOf('.') + 1);
+		}
+
+		/// <summary>
+		/// A grid whose window is not made yet (on a tab page not shown) keeps the list's position
+		/// as its current row instead of throwing.
+		/// </summary>
+		private static bool CurrentRowBeforeHandle(DataGrid __instance, CurrencyManager ___list_manager)
+		{
+			if (__instance.IsHandleCreated)
+				return true;
+			AccessTools.Field(typeof(DataGrid), "current_cell").SetValue(__instance, new DataGridCell(Math.Max(___list_manager.Position, 0), 0));
+			return false;
+		}
+
+		/// <summary>
+		/// A grid over an empty list has no current row (-1), not row 0.
+		/// </summary>
+		private static void NoCurrentRowWhenEmpty(ref int __result, CurrencyManager ___list_manager)
+		{
+			if (___list_manager != null && ___list_manager.Count == 0)
+				__result = -1;
+		}
+
+		/// <summary>
+		/// A list that had no current row and still has none raises no PositionChanged.
+		/// </summary>
+		private static void NoPositionNoChange(int newPosition, ref bool firePositionChanged, int ___listposition, System.Collections.IList ___list, out int __state)
+		{
+			__state = ___listposition;
+			if (___listposition == -1 && Math.Min(newPosition, ___list.Count - 1) == -1)
+				firePositionChanged = false;
+		}
+
+		/// <summary>
+		/// A list that gets a current row where it had none raises CurrentChanged.
+		/// </summary>
+		private static void FirstCurrentIsAChange(CurrencyManager __instance, int ___listposition, int __state)
+		{
+			if (__state == -1 && ___listposition != -1)
+				AccessTools.Method(typeof(BindingManagerBase), "OnCurrentChanged").Invoke(__instance, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// In RelatedCurrencyManager, relation.GetValue(parent.Current) becomes ChildList(relation,
+		/// parent).
+		/// </summary>
+		private static IEnumerable<CodeInstruction> ChildListOfParent(IEnumerable<CodeInstruction> instructions)
+		{
+			MethodInfo getCurrent = AccessTools.PropertyGetter(typeof(BindingManagerBase), "Current");
+			MethodInfo getValue = AccessTools.Method(typeof(PropertyDescriptor), "GetValue");
+			foreach (CodeInstruction instruction in instructions)
+			{
+				if (instruction.Calls(getCurrent))
+					yield return new CodeInstruction(OpCodes.Nop).MoveLabelsFrom(instruction);
+				else if (instruction.Calls(getValue))
+					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(MonoWinFormsBinding), "ChildList")).MoveLabelsFrom(instruction);
+				else
+					yield return instruction;
+			}
+		}
+
+		/// <summary>
+		/// The child rows of the parent's current row, or with no current row an empty view of the
+		/// child table.
+		/// </summary>
+		private static object ChildList(PropertyDescriptor relation, BindingManagerBase parent)
+		{
+			if (parent.Position >= 0 && parent.Position < parent.Count)
+				return relation.GetValue(parent.Current);
+			DataTable parentTable = ((DataView)((CurrencyManager)parent).List).Table;
+			return new DataView(parentTable.ChildRelations[relation.Name].ChildTable, "", "", DataViewRowState.None);
+		}
+	}
+}
