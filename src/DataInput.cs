@@ -965,7 +965,7 @@ namespace RALVAVO
 							{
 								// The text driver treats the folder as the database and the file
 								// name as the table.
-								pos = openFileDialog.FileName.LastIndexOf("\\");
+								pos = openFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 								strImportData = "INSERT INTO [Components] (ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit) SELECT " +
 									(Convert.ToBoolean(dataImport.options[3]) ? "ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit " : "F1,F2,F3,F4,F5 ") +
 									"FROM [Text; DATABASE=" + openFileDialog.FileName.Substring(0,pos) + 
@@ -1001,7 +1001,7 @@ namespace RALVAVO
 							}
 							else
 							{
-								pos = openFileDialog.FileName.LastIndexOf("\\");
+								pos = openFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 								strImportData = "INSERT INTO [EventData] (ComponentName,RecordNumber,Age,Frequency,EventType) SELECT " +
 									(Convert.ToBoolean(dataImport.options[3]) ? "ComponentName,RecordNumber,Age,Frequency,EventType " : "F1,F2,F3,F4,F5 ") +
 									"FROM [Text; DATABASE=" + openFileDialog.FileName.Substring(0,pos) + 
@@ -1035,7 +1035,7 @@ namespace RALVAVO
 							}
 							else
 							{
-								pos = openFileDialog.FileName.LastIndexOf("\\");
+								pos = openFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 								strImportData = "INSERT INTO [OperatingCost] (ComponentName,AgeIntervalNumber,AgeInterval,OperatingCost) SELECT " +
 									(Convert.ToBoolean(dataImport.options[3]) ? "ComponentName,AgeIntervalNumber,AgeInterval,OperatingCost " : "F1,F2,F3,F4 ") +
 									"FROM [Text; DATABASE=" + openFileDialog.FileName.Substring(0,pos) + 
@@ -1129,7 +1129,7 @@ namespace RALVAVO
 								}
 								else
 								{
-									pos = saveFileDialog.FileName.LastIndexOf("\\");
+									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 									strImportData = "SELECT ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
@@ -1159,7 +1159,7 @@ namespace RALVAVO
 								}
 								else
 								{
-									pos = saveFileDialog.FileName.LastIndexOf("\\");
+									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 									strImportData = "SELECT * INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
@@ -1190,7 +1190,7 @@ namespace RALVAVO
 								}
 								else
 								{
-									pos = saveFileDialog.FileName.LastIndexOf("\\");
+									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 									strImportData = "SELECT * INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
