@@ -1,13 +1,16 @@
 // Stand-in for the .NET Framework's Windows Forms data binding where Mono's (6.8) falls short of
-// it. Mono's list boxes and combo boxes ignore the table path of a DisplayMember such as
-// "Components.ComponentName": they list the data source itself instead of its Components rows and
-// do not share the Components currency manager with the other controls. And its related currency
-// managers, behind a grid bound to "Components.ComponentsEventData", throw when the parent list is
-// empty. Its grids throw when their list moves before their window is made, and over an empty
-// list they give row 0 as the current row. Its currency managers raise PositionChanged when a list
-// without a current row is replaced by another without one, and no CurrentChanged when a list gets
-// its first current row. When the program loads under Mono, these patches (made
-// with Harmony) give the .NET behaviour; on the .NET Framework nothing is patched.
+// it, patched with Harmony when the program loads under Mono (on the .NET Framework nothing is
+// patched). In Mono:
+// - list boxes and combo boxes ignore the table path of a DisplayMember such as
+//   "Components.ComponentName": they list the data source itself, not its Components rows, and do
+//   not share the Components currency manager with the other controls;
+// - the related currency manager behind a grid bound to "Components.ComponentsEventData" throws
+//   when the parent list is empty;
+// - grids throw when their list moves before their window is made, and give row 0 as the current
+//   row of an empty list;
+// - currency managers raise PositionChanged when a list without a current row is replaced by
+//   another without one, raise no CurrentChanged when a list gets its first current row, and end
+//   an edit without first writing the bound controls' values into the row.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -46,6 +49,8 @@ namespace MonoWinForms
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ChangeRecordState"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoPositionNoChange"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FirstCurrentIsAChange"));
+			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "EndCurrentEdit"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "PullBeforeEndEdit"));
 			Type related = typeof(Control).Assembly.GetType("System.Windows.Forms.RelatedCurrencyManager");
 			HarmonyMethod childList = new HarmonyMethod(typeof(MonoWinFormsBinding), "ChildListOfParent");
 			harmony.Patch(AccessTools.Constructor(related, new Type[] { typeof(BindingManagerBase), typeof(PropertyDescriptor) }), transpiler: childList);
@@ -132,6 +137,16 @@ namespace MonoWinForms
 		{
 			if (__state == -1 && ___listposition != -1)
 				AccessTools.Method(typeof(BindingManagerBase), "OnCurrentChanged").Invoke(__instance, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// Ending the edit of the current row first writes the bound controls' values into it.
+		/// </summary>
+		private static void PullBeforeEndEdit(CurrencyManager __instance, int ___listposition)
+		{
+			if (___listposition != -1)
+				foreach (Binding binding in __instance.Bindings)
+					AccessTools.Method(typeof(Binding), "PullData", Type.EmptyTypes).Invoke(binding, null);
 		}
 
 		/// <summary>
