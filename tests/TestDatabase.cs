@@ -1,7 +1,9 @@
 extern alias ralvavo;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -65,6 +67,35 @@ namespace RALVAVO.Tests
 		public static object Call(object target, string name, params object[] args)
 		{
 			return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, args);
+		}
+
+		/// <summary>
+		/// Runs action, closing each message box it shows; returns their captions.
+		/// </summary>
+		public static List<string> WithMessageBoxes(Action action)
+		{
+			List<string> captions = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 200;
+			timer.Tick += delegate
+			{
+				foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						captions.Add(form.Text);
+						form.Close();
+					}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Stop();
+			}
+			return captions;
 		}
 
 		public static void Click(object form, string handler)
