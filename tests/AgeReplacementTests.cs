@@ -6,8 +6,14 @@ namespace RALVAVO.Tests
 {
 	public class AgeReplacementTests
 	{
-		private static AgeReplacement Open(string connStr, double shape, double prevReplCost, out RalvavoMain main)
+		/// <summary>
+		/// A new database with one component, Pump, opened in Age Replacement with these Weibull
+		/// parameters (scale 100, location 0) and preventive replacement cost.
+		/// </summary>
+		private static AgeReplacement Open(double shape, double prevReplCost, out RalvavoMain main, out string connStr)
 		{
+			connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Pump", 10.0, "F");
 			main = new RalvavoMain(connStr);
 			main.Show();
 			RalvavoDataSet ds = (RalvavoDataSet)TestDatabase.Member(main, "ralvavoDS");
@@ -23,10 +29,9 @@ namespace RALVAVO.Tests
 		[Fact]
 		public void OptimalAgeForShapeTwoIsSavedAndSparePartsFollow()
 		{
-			string connStr = TestDatabase.Create();
-			TestDatabase.Store(connStr, "Pump", 10.0, "F");
 			RalvavoMain main;
-			AgeReplacement age = Open(connStr, 2.0, RalvavoVersion.fixedPrevReplCost, out main);
+			string connStr;
+			AgeReplacement age = Open(2.0, RalvavoVersion.fixedPrevReplCost, out main, out connStr);
 			TestDatabase.Click(age, "btnOptimalPolicy_Click");
 			Assert.Equal("51.07", ((Label)TestDatabase.Member(age, "lblOptimalPRAgeValue")).Text);
 			Assert.Equal("4.09", ((Label)TestDatabase.Member(age, "lblAverageTotalCostValue")).Text);
@@ -42,10 +47,9 @@ namespace RALVAVO.Tests
 		[Fact]
 		public void ShapeOfAtMostOneNeverReplacesPreventively()
 		{
-			string connStr = TestDatabase.Create();
-			TestDatabase.Store(connStr, "Pump", 10.0, "F");
 			RalvavoMain main;
-			AgeReplacement age = Open(connStr, 1.0, RalvavoVersion.fixedPrevReplCost, out main);
+			string connStr;
+			AgeReplacement age = Open(1.0, RalvavoVersion.fixedPrevReplCost, out main, out connStr);
 			TestDatabase.Click(age, "btnOptimalPolicy_Click");
 			Assert.Equal(Double.PositiveInfinity.ToString(), ((Label)TestDatabase.Member(age, "lblOptimalPRAgeValue")).Text);
 			Assert.Equal("5", ((Label)TestDatabase.Member(age, "lblAverageTotalCostValue")).Text);
@@ -56,10 +60,9 @@ namespace RALVAVO.Tests
 		[Fact]
 		public void OtherCostsThanTheFixedOnesGetNoPolicyInTheEducationalEdition()
 		{
-			string connStr = TestDatabase.Create();
-			TestDatabase.Store(connStr, "Pump", 10.0, "F");
 			RalvavoMain main;
-			AgeReplacement age = Open(connStr, 2.0, RalvavoVersion.fixedPrevReplCost + 1, out main);
+			string connStr;
+			AgeReplacement age = Open(2.0, RalvavoVersion.fixedPrevReplCost + 1, out main, out connStr);
 			Assert.Equal(new string[] { "Full Version of RALVAVO May Be Required" },
 				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(age, "btnOptimalPolicy_Click"); }));
 			Assert.Equal("", ((Label)TestDatabase.Member(age, "lblOptimalPRAgeValue")).Text);
