@@ -3,11 +3,12 @@
 // patched). In Mono:
 // - list boxes and combo boxes ignore the table path of a DisplayMember such as
 //   "Components.ComponentName": they list the data source itself, not its Components rows, and do
-//   not share the Components currency manager with the other controls;
+//   not share the Components currency manager with the other controls; when their rows are
+//   reloaded they lose their selection;
 // - the related currency manager behind a grid bound to "Components.ComponentsEventData" throws
 //   when the parent list is empty;
-// - grids throw when their list moves before their window is made, and give row 0 as the current
-//   row of an empty list;
+// - grids throw when their list moves before their window is made, keep their current row when
+//   their list is replaced by a shorter one, and give row 0 as the current row of an empty list;
 // - currency managers raise PositionChanged when a list without a current row is replaced by
 //   another without one, raise no CurrentChanged when a list gets its first current row, and end
 //   an edit without first writing the bound controls' values into the row.
@@ -42,8 +43,12 @@ namespace MonoWinForms
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FieldOfPath"));
 			harmony.Patch(AccessTools.PropertySetter(typeof(ListControl), "DisplayMember"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ListOfPath"));
+			harmony.Patch(AccessTools.Method(typeof(ListControl), "OnItemChanged"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "SelectionAfterReset"));
 			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerPositionChanged"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowBeforeHandle"));
+			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerItemChanged"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowAfterReset"));
 			harmony.Patch(AccessTools.PropertyGetter(typeof(DataGrid), "CurrentRowIndex"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoCurrentRowWhenEmpty"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ChangeRecordState"),
@@ -91,6 +96,15 @@ namespace MonoWinForms
 		}
 
 		/// <summary>
+		/// After its items are reloaded, a list selects its manager's current row again.
+		/// </summary>
+		private static void SelectionAfterReset(ListControl __instance, ItemChangedEventArgs e, CurrencyManager ___data_manager)
+		{
+			if (e.Index == -1 && ___data_manager != null && ___data_manager.Position >= 0 && __instance.SelectedIndex != ___data_manager.Position)
+				__instance.SelectedIndex = ___data_manager.Position;
+		}
+
+		/// <summary>
 		/// A list item's text is the field after the path of DisplayMember.
 		/// </summary>
 		private static void FieldOfPath(ref string field)
@@ -109,6 +123,16 @@ namespace MonoWinForms
 				return true;
 			AccessTools.Field(typeof(DataGrid), "current_cell").SetValue(__instance, new DataGridCell(Math.Max(___list_manager.Position, 0), 0));
 			return false;
+		}
+
+		/// <summary>
+		/// A grid whose list is replaced (another parent row) by one without its current row takes
+		/// the new list's position as its current row.
+		/// </summary>
+		private static void CurrentRowAfterReset(DataGrid __instance, ItemChangedEventArgs e, CurrencyManager ___list_manager, DataGridCell ___current_cell)
+		{
+			if (e.Index == -1 && ___list_manager != null && ___current_cell.RowNumber > ___list_manager.Count)
+				AccessTools.Field(typeof(DataGrid), "current_cell").SetValue(__instance, new DataGridCell(Math.Max(___list_manager.Position, 0), 0));
 		}
 
 		/// <summary>
