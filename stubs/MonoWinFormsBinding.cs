@@ -3,7 +3,8 @@
 // patched). In Mono:
 // - list boxes and combo boxes ignore the table path of a DisplayMember such as
 //   "Components.ComponentName": they list the data source itself, not its Components rows, and do
-//   not share the Components currency manager with the other controls; when their rows are
+//   not share the Components currency manager with the other controls; when a row is added or
+//   deleted they follow the new position before they reload their items, and when their rows are
 //   reloaded they lose their selection;
 // - the related currency manager behind a grid bound to "Components.ComponentsEventData" throws
 //   when the parent list is empty;
@@ -43,6 +44,8 @@ namespace MonoWinForms
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FieldOfPath"));
 			harmony.Patch(AccessTools.PropertySetter(typeof(ListControl), "DisplayMember"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ListOfPath"));
+			harmony.Patch(AccessTools.Method(typeof(ListControl), "OnPositionChanged"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ItemsBeforePosition"));
 			harmony.Patch(AccessTools.Method(typeof(ListControl), "OnItemChanged"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "SelectionAfterReset"));
 			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerPositionChanged"),
@@ -93,6 +96,17 @@ namespace MonoWinForms
 		private static void ListOfPath(ListControl __instance)
 		{
 			AccessTools.Method(typeof(ListControl), "OnDataSourceChanged").Invoke(__instance, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
+		/// A list whose rows were added or deleted reloads its items before it follows the new
+		/// position, so that it shows the current row, not the one that stood there before.
+		/// </summary>
+		private static void ItemsBeforePosition(ListControl __instance, CurrencyManager ___data_manager)
+		{
+			System.Collections.IList items = (System.Collections.IList)AccessTools.Property(__instance.GetType(), "Items").GetValue(__instance, null);
+			if (___data_manager != null && items.Count != ___data_manager.Count)
+				AccessTools.Method(typeof(ListControl), "BindDataItems").Invoke(__instance, null);
 		}
 
 		/// <summary>
