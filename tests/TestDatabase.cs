@@ -70,20 +70,22 @@ namespace RALVAVO.Tests
 		}
 
 		/// <summary>
-		/// Runs action, closing each message box it shows; returns their captions.
+		/// Runs action, handing each modal dialog it shows to answer; returns their captions.
 		/// </summary>
-		public static List<string> WithMessageBoxes(Action action)
+		public static List<string> WithDialogs(Action action, Action<Form> answer)
 		{
 			List<string> captions = new List<string>();
+			List<Form> answered = new List<Form>();
 			Timer timer = new Timer();
 			timer.Interval = 200;
 			timer.Tick += delegate
 			{
 				foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
-					if (form.GetType().Name == "MessageBoxForm")
+					if (form.Modal && form.Visible && !answered.Contains(form))
 					{
+						answered.Add(form);
 						captions.Add(form.Text);
-						form.Close();
+						answer(form);
 					}
 			};
 			timer.Start();
@@ -96,6 +98,30 @@ namespace RALVAVO.Tests
 				timer.Stop();
 			}
 			return captions;
+		}
+
+		/// <summary>
+		/// Runs action, answering each message box it shows with result.
+		/// </summary>
+		public static List<string> WithMessageBoxes(Action action, DialogResult result = DialogResult.OK)
+		{
+			return WithDialogs(action, delegate(Form form) { form.DialogResult = result; });
+		}
+
+		/// <summary>
+		/// The control of form, at any depth, whose text is text.
+		/// </summary>
+		public static Control Find(Control parent, string text)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				if (control.Text == text)
+					return control;
+				Control found = Find(control, text);
+				if (found != null)
+					return found;
+			}
+			return null;
 		}
 
 		public static void Click(object form, string handler)
