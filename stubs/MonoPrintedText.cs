@@ -3,7 +3,7 @@
 // the page unit (1/100 inch), so the labels of a printed graph land away from its lines. When the
 // program loads under Mono, a Harmony patch lets each page's PrintPage handlers draw on a 300 dpi
 // bitmap of the page, whose units are also 1/100 inch, and then prints that bitmap. Print
-// preview, which draws correctly, and the .NET Framework are left as they are.
+// preview, whose page images are drawn correctly, and the .NET Framework are left as they are.
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Reflection;

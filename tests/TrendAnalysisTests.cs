@@ -6,28 +6,85 @@ namespace RALVAVO.Tests
 {
 	public class TrendAnalysisTests
 	{
+		/// <summary>
+		/// Trend Analysis opened from the main window on a new database with one component, Pump,
+		/// whose events are given as age, type pairs.
+		/// </summary>
+		private static TrendAnalysis Open(bool grouped, out RalvavoMain main, params object[] events)
+		{
+			string connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Pump", events);
+			main = new RalvavoMain(connStr);
+			main.Show();
+			((RalvavoDataSet)TestDatabase.Member(main, "ralvavoDS")).Components.FindByComponentName("Pump")["IsEventDataGrouped"] = grouped;
+			TestDatabase.Click(main, "btnTrendAnalysis_Click");
+			return (TrendAnalysis)main.OwnedForms[0];
+		}
+
+		[Fact]
+		public void PlotShowsTheFailureCountAgainstTheRunningTimeWithoutATrailingSuspension()
+		{
+			RalvavoMain main;
+			TrendAnalysis trend = Open(false, out main, 10.0, "F", 20.0, "F", 30.0, "F", 40.0, "F", 50.0, "S");
+			TestDatabase.Click(trend, "btnPlotFailureData_Click");
+			GraphForm plot = (GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure");
+			Assert.Equal(new double[] { 10, 30, 60, 100 }, (double[])TestDatabase.Member(plot, "xValues"));
+			Assert.Equal(new double[] { 1, 2, 3, 4 }, (double[])TestDatabase.Member(plot, "yValues"));
+			plot.Close();
+			trend.Close();
+			main.Dispose();
+		}
+
+		[Fact]
+		public void GroupedDataAndASignificanceLevelThatIsNoNumberAreRefused()
+		{
+			RalvavoMain main;
+			TrendAnalysis trend = Open(true, out main, 10.0, "F", 20.0, "F");
+			((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5";
+			Assert.Equal(new string[] { "Trend Test Error" },
+				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(trend, "btnTrendTest_Click"); }));
+			trend.Close();
+			main.Dispose();
+
+			trend = Open(false, out main, 10.0, "F", 20.0, "F");
+			((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5%";
+			Assert.Equal(new string[] { "Trend Test Warning" },
+				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(trend, "btnTrendTest_Click"); }));
+			Assert.Equal("", ((TextBox)TestDatabase.Member(trend, "tbxTestResult")).Text);
+			trend.Close();
+			main.Dispose();
+		}
+
+		[Fact]
+		public void TheEducationalEditionTestsTheFirstSixFailuresOnly()
+		{
+			RalvavoMain main;
+			TrendAnalysis trend = Open(false, out main, 5.0, "F", 8.0, "F", 12.0, "F", 20.0, "F", 25.0, "F", 40.0, "F", 50.0, "F");
+			((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5";
+			Assert.Equal(new string[] { "Full Version of RALVAVO May Be Required" },
+				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(trend, "btnTrendTest_Click"); }));
+			// Cumulative times 5, 13, 25, 45, 70, 110 of the first six failures.
+			Assert.Equal("-1.6478", ((Label)TestDatabase.Member(trend, "lblTestStatisticValue")).Text);
+			trend.Close();
+			main.Dispose();
+		}
+
 		[Fact]
 		public void TrendTestGivesTheStatisticAndPValueAndSavesTheVerdict()
 		{
-			string connStr = TestDatabase.Create();
-			TestDatabase.Store(connStr, "Pump", 10.0, "F", 20.0, "F", 30.0, "F");
-			using (RalvavoMain main = new RalvavoMain(connStr))
-			{
-				main.Show();
-				TestDatabase.Click(main, "btnTrendAnalysis_Click");
-				TrendAnalysis trend = (TrendAnalysis)main.OwnedForms[0];
-				((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5";
-				TestDatabase.Click(trend, "btnTrendTest_Click");
-				Assert.Equal("-0.8165", ((Label)TestDatabase.Member(trend, "lblTestStatisticValue")).Text);
-				Assert.Equal("0.4142", ((Label)TestDatabase.Member(trend, "lblPValueValue")).Text);
-				TestDatabase.Click(trend, "btnSaveResult_Click");
-				trend.Close();
-			}
-			using (RalvavoMain main = new RalvavoMain(connStr))
-			{
-				RalvavoDataSet ds = (RalvavoDataSet)TestDatabase.Member(main, "ralvavoDS");
-				Assert.Equal("No reliability trend", ds.Components.FindByComponentName("Pump")["FailureTrend"]);
-			}
+			RalvavoMain main;
+			TrendAnalysis trend = Open(false, out main, 10.0, "F", 20.0, "F", 30.0, "F");
+			string connStr = (string)TestDatabase.Member(main, "ConnStr");
+			((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5";
+			TestDatabase.Click(trend, "btnTrendTest_Click");
+			Assert.Equal("-0.8165", ((Label)TestDatabase.Member(trend, "lblTestStatisticValue")).Text);
+			Assert.Equal("0.4142", ((Label)TestDatabase.Member(trend, "lblPValueValue")).Text);
+			TestDatabase.Click(trend, "btnSaveResult_Click");
+			trend.Close();
+			main.Dispose();
+
+			RalvavoDataSet saved = (RalvavoDataSet)TestDatabase.Member(new RalvavoMain(connStr), "ralvavoDS");
+			Assert.Equal("No reliability trend", saved.Components.FindByComponentName("Pump")["FailureTrend"]);
 		}
 	
 		[Theory]
