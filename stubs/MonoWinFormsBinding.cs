@@ -184,7 +184,15 @@ namespace MonoWinForms
 		{
 			if (___listposition != -1)
 				foreach (Binding binding in __instance.Bindings)
-					AccessTools.Method(typeof(Binding), "PullData", Type.EmptyTypes).Invoke(binding, null);
+					try
+					{
+						AccessTools.Method(typeof(Binding), "PullData", Type.EmptyTypes).Invoke(binding, null);
+					}
+					catch (TargetInvocationException)
+					{
+						// As in .NET, a value that does not parse (an empty label bound to a
+						// number) is left unwritten.
+					}
 		}
 
 		/// <summary>
