@@ -190,7 +190,14 @@ namespace System.Data.OleDb
 			DataAdapter = adapter;
 		}
 
-		protected override void ApplyParameterInfo(DbParameter parameter, DataRow row, StatementType statementType, bool whereClause) {}
+		/// <summary>
+		/// The builder reuses a command's parameters for the next row, where a parameter may stand
+		/// for another column: its type follows each new value.
+		/// </summary>
+		protected override void ApplyParameterInfo(DbParameter parameter, DataRow row, StatementType statementType, bool whereClause)
+		{
+			parameter.ResetDbType();
+		}
 
 		protected override string GetParameterName(int parameterOrdinal)
 		{
