@@ -8,11 +8,14 @@
 //   reloaded they lose their selection;
 // - the related currency manager behind a grid bound to "Components.ComponentsEventData" throws
 //   when the parent list is empty;
-// - grids throw when their list moves before their window is made, keep their current row when
-//   their list is replaced by a shorter one, and give row 0 as the current row of an empty list;
+// - grids bound anew first show their data source in the table style of the list they showed
+//   before, deleting its columns; they throw when their list moves before their window is made,
+//   keep their current row when their list is replaced by a shorter one, and give row 0 as the
+//   current row of an empty list;
 // - currency managers raise PositionChanged when a list without a current row is replaced by
-//   another without one, raise no CurrentChanged when a list gets its first current row, and end
-//   an edit without first writing the bound controls' values into the row.
+//   another without one, raise no CurrentChanged when a list gets its first current row, end an
+//   edit without first writing the bound controls' values into the row, and do not show a change
+//   made in the data to the current row.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -32,6 +35,10 @@ namespace MonoWinForms
 {
 	internal static class MonoWinFormsBinding
 	{
+		// Set while EndCurrentEdit writes the controls into the row, whose changes must not be
+		// shown back in the controls not written yet.
+		private static bool pulling;
+
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		internal static void Apply()
 		{
@@ -52,6 +59,8 @@ namespace MonoWinForms
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowBeforeHandle"));
 			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerItemChanged"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowAfterReset"));
+			harmony.Patch(AccessTools.Method(typeof(DataGrid), "BindColumns"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "KeepTableStyleColumns"));
 			harmony.Patch(AccessTools.PropertyGetter(typeof(DataGrid), "CurrentRowIndex"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoCurrentRowWhenEmpty"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ChangeRecordState"),
@@ -59,6 +68,8 @@ namespace MonoWinForms
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FirstCurrentIsAChange"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "EndCurrentEdit"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "PullBeforeEndEdit"));
+			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ListChangedHandler"),
+				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ShowChangedCurrentRow"));
 			Type related = typeof(Control).Assembly.GetType("System.Windows.Forms.RelatedCurrencyManager");
 			HarmonyMethod childList = new HarmonyMethod(typeof(MonoWinFormsBinding), "ChildListOfParent");
 			harmony.Patch(AccessTools.Constructor(related, new Type[] { typeof(BindingManagerBase), typeof(PropertyDescriptor) }), transpiler: childList);
@@ -150,6 +161,19 @@ namespace MonoWinForms
 		}
 
 		/// <summary>
+		/// A grid bound to a list that none of its table styles maps shows it in its default style,
+		/// instead of replacing the columns of the table style it showed before.
+		/// </summary>
+		private static void KeepTableStyleColumns(DataGrid __instance, CurrencyManager ___list_manager, DataGridTableStyle ___current_style, DataGridTableStyle ___grid_style)
+		{
+			if (___list_manager == null || !__instance.TableStyles.Contains(___current_style))
+				return;
+			string listName = (string)AccessTools.Method(typeof(BindingManagerBase), "GetListName").Invoke(___list_manager, new object[] { null });
+			if (__instance.TableStyles[listName] == null)
+				AccessTools.Field(typeof(DataGrid), "current_style").SetValue(__instance, ___grid_style);
+		}
+
+		/// <summary>
 		/// A grid over an empty list has no current row (-1), not row 0.
 		/// </summary>
 		private static void NoCurrentRowWhenEmpty(ref int __result, CurrencyManager ___list_manager)
@@ -182,7 +206,11 @@ namespace MonoWinForms
 		/// </summary>
 		private static void PullBeforeEndEdit(CurrencyManager __instance, int ___listposition)
 		{
-			if (___listposition != -1)
+			if (___listposition == -1)
+				return;
+			pulling = true;
+			try
+			{
 				foreach (Binding binding in __instance.Bindings)
 					try
 					{
@@ -193,6 +221,21 @@ namespace MonoWinForms
 						// As in .NET, a value that does not parse (an empty label bound to a
 						// number) is left unwritten.
 					}
+			}
+			finally
+			{
+				pulling = false;
+			}
+		}
+
+		/// <summary>
+		/// A change to the current row made in the data shows in the bound controls.
+		/// </summary>
+		private static void ShowChangedCurrentRow(CurrencyManager __instance, ListChangedEventArgs e, int ___listposition, bool ___editing)
+		{
+			if (!pulling && e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == ___listposition && !___editing)
+				foreach (Binding binding in __instance.Bindings)
+					AccessTools.Method(typeof(Binding), "PushData", Type.EmptyTypes).Invoke(binding, null);
 		}
 
 		/// <summary>

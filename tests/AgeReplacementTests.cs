@@ -69,5 +69,22 @@ namespace RALVAVO.Tests
 			age.Close();
 			main.Dispose();
 		}
+	
+		[Fact]
+		public void DataInputOpenedFromThisWindowLeavesItWorking()
+		{
+			RalvavoMain main;
+			string connStr;
+			AgeReplacement age = Open(2.0, RalvavoVersion.fixedPrevReplCost, out main, out connStr);
+			TestDatabase.WithDialogs(delegate { TestDatabase.Click(age, "btnDataInput_Click"); }, delegate(Form dataInput) { dataInput.Close(); });
+			RalvavoDataSet ds = (RalvavoDataSet)TestDatabase.Member(main, "ralvavoDS");
+			ds.Components.Rows.Add(new object[] { "Bearing" });
+			TestDatabase.WithDialogs(delegate { TestDatabase.Click(age, "btnDataInput_Click"); }, delegate(Form dataInput) { dataInput.Close(); });
+			age.SetCurrentCompnt(1);
+			TestDatabase.Click(age, "btnOptimalPolicy_Click");
+			Assert.Equal("51.07", ((Label)TestDatabase.Member(age, "lblOptimalPRAgeValue")).Text);
+			age.Close();
+			main.Dispose();
+		}
 	}
 }
