@@ -4,18 +4,21 @@
 // - list boxes and combo boxes ignore the table path of a DisplayMember such as
 //   "Components.ComponentName": they list the data source itself, not its Components rows, and do
 //   not share the Components currency manager with the other controls; when a row is added or
-//   deleted they follow the new position before they reload their items, and when their rows are
-//   reloaded they lose their selection;
+//   deleted they follow the new position before they reload their items, with one row left they
+//   do not follow it, and when their rows are reloaded they lose their selection;
 // - the related currency manager behind a grid bound to "Components.ComponentsEventData" throws
 //   when the parent list is empty;
 // - grids bound anew first show their data source in the table style of the list they showed
 //   before, deleting its columns; they throw when their list moves before their window is made,
-//   keep their current row when their list is replaced by a shorter one, and give row 0 as the
-//   current row of an empty list;
+//   keep their current row when their list is replaced by a shorter one, give row 0 as the
+//   current row of an empty list, are not repainted when their list is replaced by another as
+//   long, and write a cell edit begun in the list they showed into the row of the new one;
 // - currency managers raise PositionChanged when a list without a current row is replaced by
-//   another without one, raise no CurrentChanged when a list gets its first current row, end an
-//   edit without first writing the bound controls' values into the row, and do not show a change
-//   made in the data to the current row.
+//   another without one and when their rows are reset without their position moving, raise none
+//   when their current row is deleted (so the related lists stay on the deleted row's children),
+//   raise no CurrentChanged when a list gets its first current row, end an edit without first
+//   writing the bound controls' values into the row, and do not show a change made in the data
+//   to the current row.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -39,6 +42,9 @@ namespace MonoWinForms
 		// shown back in the controls not written yet.
 		private static bool pulling;
 
+		// The position of each currency manager whose rows are being reset, before the reset.
+		private static readonly Dictionary<CurrencyManager, int> resetting = new Dictionary<CurrencyManager, int>();
+
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		internal static void Apply()
 		{
@@ -56,6 +62,8 @@ namespace MonoWinForms
 			harmony.Patch(AccessTools.Method(typeof(ListControl), "OnItemChanged"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "SelectionAfterReset"));
 			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerPositionChanged"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "DropEditOfResetList"));
+			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerPositionChanged"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowBeforeHandle"));
 			harmony.Patch(AccessTools.Method(typeof(DataGrid), "OnListManagerItemChanged"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "CurrentRowAfterReset"));
@@ -66,6 +74,9 @@ namespace MonoWinForms
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ChangeRecordState"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "NoPositionNoChange"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "FirstCurrentIsAChange"));
+			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "UpdateIsBinding"),
+				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "PositionBeforeReset"),
+				finalizer: new HarmonyMethod(typeof(MonoWinFormsBinding), "ResetDone"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "EndCurrentEdit"),
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "PullBeforeEndEdit"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ListChangedHandler"),
@@ -111,13 +122,17 @@ namespace MonoWinForms
 
 		/// <summary>
 		/// A list whose rows were added or deleted reloads its items before it follows the new
-		/// position, so that it shows the current row, not the one that stood there before.
+		/// position, so that it shows the current row, not the one that stood there before; a
+		/// list of one row follows it too.
 		/// </summary>
 		private static void ItemsBeforePosition(ListControl __instance, CurrencyManager ___data_manager)
 		{
 			System.Collections.IList items = (System.Collections.IList)AccessTools.Property(__instance.GetType(), "Items").GetValue(__instance, null);
 			if (___data_manager != null && items.Count != ___data_manager.Count)
 				AccessTools.Method(typeof(ListControl), "BindDataItems").Invoke(__instance, null);
+			// Mono's list follows the position only when it has more than one row.
+			if (___data_manager != null && ___data_manager.Count == 1 && __instance.SelectedIndex != ___data_manager.Position)
+				__instance.SelectedIndex = ___data_manager.Position;
 		}
 
 		/// <summary>
@@ -139,6 +154,19 @@ namespace MonoWinForms
 		}
 
 		/// <summary>
+		/// A grid whose list was reset (another parent row) drops its cell edit before it moves to
+		/// the list's current row, instead of writing the edited text into that row.
+		/// </summary>
+		private static void DropEditOfResetList(CurrencyManager ___list_manager, DataGridTableStyle ___current_style, DataGridCell ___current_cell)
+		{
+			if (___list_manager == null || !resetting.ContainsKey(___list_manager) || ___current_cell.ColumnNumber >= ___current_style.GridColumnStyles.Count)
+				return;
+			DataGridTextBoxColumn column = ___current_style.GridColumnStyles[___current_cell.ColumnNumber] as DataGridTextBoxColumn;
+			if (column != null)
+				((DataGridTextBox)column.TextBox).IsInEditOrNavigateMode = true;
+		}
+
+		/// <summary>
 		/// A grid whose window is not made yet (on a tab page not shown) keeps the list's position
 		/// as its current row instead of throwing.
 		/// </summary>
@@ -152,12 +180,14 @@ namespace MonoWinForms
 
 		/// <summary>
 		/// A grid whose list is replaced (another parent row) by one without its current row takes
-		/// the new list's position as its current row.
+		/// the new list's position as its current row; a replaced list is shown at once.
 		/// </summary>
 		private static void CurrentRowAfterReset(DataGrid __instance, ItemChangedEventArgs e, CurrencyManager ___list_manager, DataGridCell ___current_cell)
 		{
 			if (e.Index == -1 && ___list_manager != null && ___current_cell.RowNumber > ___list_manager.Count)
 				AccessTools.Field(typeof(DataGrid), "current_cell").SetValue(__instance, new DataGridCell(Math.Max(___list_manager.Position, 0), 0));
+			if (e.Index == -1)
+				__instance.Invalidate();
 		}
 
 		/// <summary>
@@ -183,13 +213,31 @@ namespace MonoWinForms
 		}
 
 		/// <summary>
-		/// A list that had no current row and still has none raises no PositionChanged.
+		/// A list that had no current row and still has none, or whose rows were reset without its
+		/// position moving, raises no PositionChanged. A list whose current row was deleted (the
+		/// only change of record that keeps the position and asks for no PositionChanged) raises
+		/// it, as another row is current now.
 		/// </summary>
-		private static void NoPositionNoChange(int newPosition, ref bool firePositionChanged, int ___listposition, System.Collections.IList ___list, out int __state)
+		private static void NoPositionNoChange(CurrencyManager __instance, int newPosition, ref bool firePositionChanged, int ___listposition, System.Collections.IList ___list, out int __state)
 		{
 			__state = ___listposition;
+			int before;
 			if (___listposition == -1 && Math.Min(newPosition, ___list.Count - 1) == -1)
 				firePositionChanged = false;
+			else if (newPosition == ___listposition && !firePositionChanged)
+				firePositionChanged = true;
+			else if (resetting.TryGetValue(__instance, out before) && before == Math.Min(newPosition, ___list.Count - 1))
+				firePositionChanged = false;
+		}
+
+		private static void PositionBeforeReset(CurrencyManager __instance, int ___listposition)
+		{
+			resetting[__instance] = ___listposition;
+		}
+
+		private static void ResetDone(CurrencyManager __instance)
+		{
+			resetting.Remove(__instance);
 		}
 
 		/// <summary>

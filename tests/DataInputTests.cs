@@ -68,6 +68,35 @@ namespace RALVAVO.Tests
 		}
 
 		[Fact]
+		public void AfterTheCurrentComponentIsDeletedANewEventGoesToTheComponentNowShown()
+		{
+			string connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Gearbox", 120.0, "F", 250.0, "S", 310.5, "F");
+			TestDatabase.Store(connStr, "Bearing", 45.0, "S", 80.0, "F");
+			TestDatabase.Store(connStr, "Valve");
+			RalvavoMain main;
+			RalvavoDataSet ds;
+			DataInput dataInput = Open(connStr, out main, out ds);
+			dataInput.SetCurrentCompnt(2);
+			TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(dataInput, "btnDeleteComponent_Click"); }, DialogResult.Yes);
+			((TabControl)TestDatabase.Member(dataInput, "tcComponent")).SelectedIndex = 1;
+			Application.DoEvents();
+			DataGrid grid = (DataGrid)TestDatabase.Member(dataInput, "dgEventData");
+			Assert.Equal(3, grid.BindingContext[grid.DataSource, grid.DataMember].Count);
+			grid.CurrentCell = new DataGridCell(3, 1);
+			grid[3, 1] = 400.0;
+			grid[3, 3] = "F";
+			grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
+			TestDatabase.Click(dataInput, "btnUpdateDB_Click");
+			dataInput.Close();
+			main.Dispose();
+
+			DataRow[] events = Reload(connStr).Components.FindByComponentName("Gearbox").GetEventDataRows();
+			Assert.Equal(4, events.Length);
+			Assert.Equal(new object[] { 4, 400.0 }, new object[] { events[3]["RecordNumber"], events[3]["Age"] });
+		}
+
+		[Fact]
 		public void EventTypesOtherThanFOrSAreRefused()
 		{
 			using (DataInput dataInput = new DataInput("", new RalvavoDataSet()))

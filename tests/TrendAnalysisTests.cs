@@ -70,7 +70,7 @@ namespace RALVAVO.Tests
 		}
 
 		[Fact]
-		public void TrendTestGivesTheStatisticAndPValueAndSavesTheVerdict()
+		public void TrendTestGivesTheStatisticAndPValueAndSavesTheVerdictKeepingThemShown()
 		{
 			RalvavoMain main;
 			TrendAnalysis trend = Open(false, out main, 10.0, "F", 20.0, "F", 30.0, "F");
@@ -79,7 +79,10 @@ namespace RALVAVO.Tests
 			TestDatabase.Click(trend, "btnTrendTest_Click");
 			Assert.Equal("-0.8165", ((Label)TestDatabase.Member(trend, "lblTestStatisticValue")).Text);
 			Assert.Equal("0.4142", ((Label)TestDatabase.Member(trend, "lblPValueValue")).Text);
+			TestDatabase.Click(trend, "btnPlotFailureData_Click");
 			TestDatabase.Click(trend, "btnSaveResult_Click");
+			Assert.Equal("-0.8165", ((Label)TestDatabase.Member(trend, "lblTestStatisticValue")).Text);
+			Assert.True(((GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure")).Visible);
 			trend.Close();
 			main.Dispose();
 
