@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,6 +32,37 @@ namespace RALVAVO.Tests
 			GraphForm plot = (GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure");
 			Assert.Equal(new double[] { 10, 30, 60, 100 }, (double[])TestDatabase.Member(plot, "xValues"));
 			Assert.Equal(new double[] { 1, 2, 3, 4 }, (double[])TestDatabase.Member(plot, "yValues"));
+			plot.Close();
+			trend.Close();
+			main.Dispose();
+		}
+
+		/// <summary>
+		/// Keeps the pages that a document hands it instead of printing them.
+		/// </summary>
+		private class PageCatcher : PrintController
+		{
+			public int Pages;
+
+			public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+			{
+				Pages++;
+				return Graphics.FromImage(new Bitmap(e.PageBounds.Width, e.PageBounds.Height));
+			}
+		}
+
+		[Fact]
+		public void PlotIsPrintedAfterItsPrintPreview()
+		{
+			RalvavoMain main;
+			TrendAnalysis trend = Open(false, out main, 10.0, "F", 20.0, "F", 30.0, "F");
+			TestDatabase.Click(trend, "btnPlotFailureData_Click");
+			GraphForm plot = (GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure");
+			PageCatcher printer = new PageCatcher();
+			((PrintDocument)TestDatabase.Member(plot, "pd")).PrintController = printer;
+			TestDatabase.WithDialogs(delegate { TestDatabase.Click(plot, "miPrintPreview_Click"); }, delegate(Form preview) { preview.Close(); });
+			TestDatabase.WithDialogs(delegate { TestDatabase.Click(plot, "miPrint_Click"); }, delegate(Form dialog) { ((Button)TestDatabase.Find(dialog, "OK")).PerformClick(); });
+			Assert.Equal(1, printer.Pages);
 			plot.Close();
 			trend.Close();
 			main.Dispose();
