@@ -53,13 +53,12 @@ namespace MonoWinForms
 				return;
 			Bitmap page = new Bitmap((int)(e.PageBounds.Width * pageScale), (int)(e.PageBounds.Height * pageScale));
 			page.SetResolution(100 * pageScale, 100 * pageScale);
-			Graphics graphics = Graphics.FromImage(page);
-			graphics.PageUnit = GraphicsUnit.Pixel;
-			graphics.ScaleTransform(pageScale, pageScale);
-			graphics.Clear(Color.White);
-			__state = new object[] { e.Graphics, page, graphics };
-			graphicsField.SetValue(e, graphics);
-			pageGraphics = graphics;
+			pageGraphics = Graphics.FromImage(page);
+			pageGraphics.PageUnit = GraphicsUnit.Pixel;
+			pageGraphics.ScaleTransform(pageScale, pageScale);
+			pageGraphics.Clear(Color.White);
+			__state = new object[] { e.Graphics, page };
+			graphicsField.SetValue(e, pageGraphics);
 		}
 
 		private static void PrintBitmap(PrintPageEventArgs e, object[] __state)
@@ -68,9 +67,9 @@ namespace MonoWinForms
 				return;
 			Graphics printer = (Graphics)__state[0];
 			Bitmap page = (Bitmap)__state[1];
-			pageGraphics = null;
 			graphicsField.SetValue(e, printer);
-			((Graphics)__state[2]).Dispose();
+			pageGraphics.Dispose();
+			pageGraphics = null;
 			printer.DrawImage(page, e.PageBounds);
 			page.Dispose();
 		}
