@@ -625,6 +625,7 @@ namespace RALVAVO
 			_TextBrush.Dispose();
 			_TextBrush2.Dispose();
 			_DotBrush.Dispose();
+			_StringFlags.Dispose();
 
 		}
 
@@ -887,6 +888,9 @@ namespace RALVAVO
 			new OleDbCommandBuilder(ComponentDA);
 			new OleDbCommandBuilder(EventDataDA);
 			new OleDbCommandBuilder(OperatingCostDA);
+			ComponentDA.RowUpdated += new OleDbRowUpdatedEventHandler(updateDB_RowUpdated);
+			EventDataDA.RowUpdated += new OleDbRowUpdatedEventHandler(updateDB_RowUpdated);
+			OperatingCostDA.RowUpdated += new OleDbRowUpdatedEventHandler(updateDB_RowUpdated);
 
 			try
 			{
@@ -899,10 +903,20 @@ namespace RALVAVO
 			catch(Exception eSql)
 			{
 				// Only a delete that matched no database row is kept silent. Every other update
-				// error is shown here and not rethrown.
+				// error goes to the caller, which shows it and keeps the changes unsaved.
 				if(eSql.Message != "Concurrency violation: the DeleteCommand affected 0 records.")
-					MessageBox.Show(this, eSql.Message, "Database Update Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					throw;
 			}
+		}
+
+		/// <summary>
+		/// A delete that matched no database row, as of a child row that the database already
+		/// removed with its component, is skipped, so the rows after it are still written.
+		/// </summary>
+		private void updateDB_RowUpdated(object sender, OleDbRowUpdatedEventArgs e)
+		{
+			if(e.StatementType == StatementType.Delete && e.Errors is DBConcurrencyException)
+				e.Status = UpdateStatus.SkipCurrentRow;
 		}
 
 		private void btnPrintData_Click(object sender, System.EventArgs e)
@@ -949,7 +963,7 @@ namespace RALVAVO
 							string strImportData;
 							int pos;
 
-							if(openFileDialog.FileName.EndsWith("xls"))
+							if(openFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 							{
 								// Without a header row, Jet names the columns F1, F2 and so on, so
 								// position decides the mapping. IMEX=1 reads mixed-type Excel
@@ -991,7 +1005,7 @@ namespace RALVAVO
 							string strImportData;
 							int pos;
 
-							if(openFileDialog.FileName.EndsWith("xls"))
+							if(openFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 							{
 								strImportData = "INSERT INTO [EventData] (ComponentName,RecordNumber,Age,Frequency,EventType) SELECT " +
 									(Convert.ToBoolean(dataImport.options[3]) ? "ComponentName,RecordNumber,Age,Frequency,EventType " : "F1,F2,F3,F4,F5 ") +
@@ -1025,7 +1039,7 @@ namespace RALVAVO
 							string strImportData;
 							int pos;
 
-							if(openFileDialog.FileName.EndsWith("xls"))
+							if(openFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 							{
 								strImportData = "INSERT INTO [OperatingCost] (ComponentName,AgeIntervalNumber,AgeInterval,OperatingCost) SELECT " +
 									(Convert.ToBoolean(dataImport.options[3]) ? "ComponentName,AgeIntervalNumber,AgeInterval,OperatingCost " : "F1,F2,F3,F4 ") +
@@ -1119,7 +1133,7 @@ namespace RALVAVO
 								string strImportData;
 								int pos;
 
-								if(saveFileDialog.FileName.EndsWith("xls"))
+								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
 									// Components lists its columns explicitly. The other two
 									// tables export every column.
@@ -1152,7 +1166,7 @@ namespace RALVAVO
 								string strImportData;
 								int pos;
 
-								if(saveFileDialog.FileName.EndsWith("xls"))
+								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
 									strImportData = "SELECT * INTO [Excel 8.0; DATABASE=" + saveFileDialog.FileName +
 										"].[EventData] FROM EventData";
@@ -1182,7 +1196,7 @@ namespace RALVAVO
 								string strImportData;
 								int pos;
 
-								if(saveFileDialog.FileName.EndsWith("xls"))
+								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
 									strImportData = "SELECT * INTO [Excel 8.0; DATABASE=" +
 										saveFileDialog.FileName +

@@ -156,6 +156,7 @@ namespace System.Data.OleDb
 	public class OleDbDataAdapter : DbDataAdapter
 	{
 		public event EventHandler<RowUpdatingEventArgs> RowUpdating;
+		public event OleDbRowUpdatedEventHandler RowUpdated;
 
 		public OleDbDataAdapter() {}
 
@@ -175,6 +176,25 @@ namespace System.Data.OleDb
 			if (RowUpdating != null)
 				RowUpdating(this, value);
 		}
+
+		protected override RowUpdatedEventArgs CreateRowUpdatedEvent(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping)
+		{
+			return new OleDbRowUpdatedEventArgs(dataRow, command, statementType, tableMapping);
+		}
+
+		protected override void OnRowUpdated(RowUpdatedEventArgs value)
+		{
+			if (RowUpdated != null)
+				RowUpdated(this, (OleDbRowUpdatedEventArgs)value);
+		}
+	}
+
+	public delegate void OleDbRowUpdatedEventHandler(object sender, OleDbRowUpdatedEventArgs e);
+
+	public class OleDbRowUpdatedEventArgs : RowUpdatedEventArgs
+	{
+		public OleDbRowUpdatedEventArgs(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping)
+			: base(dataRow, command, statementType, tableMapping) {}
 	}
 
 	/// <summary>

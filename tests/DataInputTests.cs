@@ -96,6 +96,59 @@ namespace RALVAVO.Tests
 			Assert.Equal(new object[] { 4, 400.0 }, new object[] { events[3]["RecordNumber"], events[3]["Age"] });
 		}
 
+		private static string DatabaseFile(string connStr)
+		{
+			return connStr.Substring(connStr.IndexOf("Data Source=") + "Data Source=".Length);
+		}
+
+		[Fact]
+		public void AFailedSaveKeepsTheChangesToSaveThemLater()
+		{
+			string connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Pump", 10.0, "F");
+			RalvavoMain main;
+			RalvavoDataSet ds;
+			DataInput dataInput = Open(connStr, out main, out ds);
+			ds.OperatingCost.Rows.Add(new object[] { "Pump", 1, 100.0, 7.5 });
+			TestDatabase.Click(dataInput, "DataInput_CurrentChanged");
+			File.Move(DatabaseFile(connStr), DatabaseFile(connStr) + ".away");
+			Assert.Equal(new string[] { "Database Update Error" },
+				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(dataInput, "btnUpdateDB_Click"); }));
+			File.Move(DatabaseFile(connStr) + ".away", DatabaseFile(connStr));
+			Assert.True(ds.HasChanges());
+			Assert.True(((Button)TestDatabase.Member(dataInput, "btnUpdateDB")).Enabled);
+			TestDatabase.Click(dataInput, "btnUpdateDB_Click");
+			dataInput.Close();
+			main.Dispose();
+			Assert.Equal(1, Reload(connStr).OperatingCost.Rows.Count);
+		}
+
+		[Fact]
+		public void DeletingAComponentWhoseEventsTheDatabaseAlreadyRemovedSavesTheOtherChanges()
+		{
+			string connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Bearing", 5.0, "F");
+			TestDatabase.Store(connStr, "Pump", 10.0, "F", 20.0, "S");
+			RalvavoMain main;
+			RalvavoDataSet ds;
+			DataInput dataInput = Open(connStr, out main, out ds);
+			using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + DatabaseFile(connStr)))
+			{
+				connection.Open();
+				new Mono.Data.Sqlite.SqliteCommand("DELETE FROM EventData WHERE ComponentName = 'Pump'", connection).ExecuteNonQuery();
+			}
+			ds.OperatingCost.Rows.Add(new object[] { "Bearing", 1, 100.0, 7.5 });
+			dataInput.SetCurrentCompnt(1);
+			TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(dataInput, "btnDeleteComponent_Click"); }, DialogResult.Yes);
+			Assert.Empty(TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(dataInput, "btnUpdateDB_Click"); }));
+			dataInput.Close();
+			main.Dispose();
+
+			RalvavoDataSet saved = Reload(connStr);
+			Assert.Null(saved.Components.FindByComponentName("Pump"));
+			Assert.Equal(1, saved.OperatingCost.Rows.Count);
+		}
+
 		[Fact]
 		public void EventTypesOtherThanFOrSAreRefused()
 		{
