@@ -1224,7 +1224,13 @@ namespace RALVAVO
 			alpha			= Convert.ToDouble(tbxShape.Text);
 			k				= Convert.ToDouble(tbxScale.Text);
 			age				= Convert.ToDouble(lblLocationValue.Text)/k;
-			applyAge		= Convert.ToDouble(tbxUserDefinedPRAge.Text);
+			if(!Double.TryParse(tbxUserDefinedPRAge.Text, out applyAge))
+			{
+				MessageBox.Show(this, "Please enter a number for the user-defined preventive replacement " +
+					"age in the above textbox.", "Invalid User-defined Preventive Replacement Age", 
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			// The user's age is in real units and is scaled by k here. An age at or below the
 			// location gives a negative base, and Math.Pow then returns NaN.
 			OLC				= failReplCost/k * averageTotalCost(applyAge/k, alpha, age, mu);
@@ -1289,8 +1295,12 @@ namespace RALVAVO
 				}
 				else
 				{
-					preRepAge	= true;
-					tau			= Convert.ToDouble(tbxUserDefinedPRAge.Text);
+					preRepAge	= Double.TryParse(tbxUserDefinedPRAge.Text, out tau);
+					if(!preRepAge)
+						MessageBox.Show(this, "You have to enter a number for the user-defined preventive " + 
+							"replacement age in the text box in the User-defined Policy group box!", 
+							"Invalid User-defined Preventive Replacement Age",
+							MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				}
 			}
 			if(preRepAge)
@@ -1540,6 +1550,7 @@ namespace RALVAVO
 
 			// Restore current position
 			this.BindingContext[dvmRalvavoDS, "Components"].Position	= di.GetCurrentCompnt();
+			di.Dispose();
 		}
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
@@ -1625,8 +1636,10 @@ namespace RALVAVO
 				{
 					string rowHeader	= string.Format("{0}", currRow+1);
 					int headerWidth		= Convert.ToInt32(e.Graphics.MeasureString(rowHeader, dgEventData.Font).Width);
-					e.Graphics.DrawString(rowHeader, dgEventData.Font, new SolidBrush(Color.Black), 
+					SolidBrush blackBrush	= new SolidBrush(Color.Black);
+					e.Graphics.DrawString(rowHeader, dgEventData.Font, blackBrush, 
 						(dgEventData.TableStyles["EventData"].RowHeaderWidth - headerWidth) / 2 + 2, (float)currY);
+					blackBrush.Dispose();
 					currY		+= cellHeight;
 					currRow++;
 				}

@@ -58,6 +58,21 @@ namespace RALVAVO.Tests
 		}
 
 		[Fact]
+		public void AUserDefinedAgeThatIsNoNumberIsRefusedByThePolicyAndTheSpareParts()
+		{
+			RalvavoMain main;
+			string connStr;
+			AgeReplacement age = Open(2.0, RalvavoVersion.fixedPrevReplCost, out main, out connStr);
+			((TextBox)TestDatabase.Member(age, "tbxUserDefinedPRAge")).Text = "abc";
+			((RadioButton)TestDatabase.Member(age, "rbtnUseDefined")).Checked = true;
+			foreach (string button in new string[] { "btnUserDefinedPolicy_Click", "btnSpareParts_Click" })
+				Assert.Equal(new string[] { "Invalid User-defined Preventive Replacement Age" },
+					TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(age, button); }));
+			age.Close();
+			main.Dispose();
+		}
+
+		[Fact]
 		public void OtherCostsThanTheFixedOnesGetNoPolicyInTheEducationalEdition()
 		{
 			RalvavoMain main;
