@@ -74,6 +74,7 @@ namespace RALVAVO
 				{
 					components.Dispose();
 				}
+				pd.Dispose(); pr.Dispose(); ps.Dispose(); pv.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -137,9 +138,9 @@ namespace RALVAVO
 		private void GraphForm_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			// Recomputed on every paint because printing replaces these rectangles and the form
-			// may have been resized.
-			rtGraph = new RectangleF(0,0,Width,Height);
-			rtPlot = new RectangleF(80,40,this.Width-130,this.Height-150);
+			// may have been resized. The form paints its client area only.
+			rtGraph = new RectangleF(0,0,ClientSize.Width,ClientSize.Height);
+			rtPlot = new RectangleF(80,40,ClientSize.Width-130,ClientSize.Height-150);
 			drawGraph(e.Graphics); 
 		}
 
@@ -185,8 +186,15 @@ namespace RALVAVO
 			int exp;
 			double mant;
 			double ticks;
-			// exp is the power of ten of the span, so max must exceed min. Example: min 3, max 47
-			// gives span 44, exp 1 and mant 10.
+			// exp is the power of ten of the span. Example: min 3, max 47 gives span 44, exp 1 and
+			// mant 10. A span of zero, as of a single point, is widened by half the value (by one
+			// about zero), so the axis keeps a range.
+			if(max == min)
+			{
+				double pad = (min == 0) ? 1 : 0.5*Math.Abs(min);
+				min -= pad;
+				max += pad;
+			}
 			exp = (Int32)(Math.Floor(Math.Log10(max-min)));
 			mant = Math.Pow(10.0, exp);
 			// Bounds are snapped outward to multiples of mant. In the example that gives 0 and 50.
@@ -393,7 +401,9 @@ namespace RALVAVO
 				// sit on top of it.
 				if(bPlotPoints)p.AddEllipse(graphPoints[i].X-(marker*0.5f), graphPoints[i].Y-(marker*0.5f), marker, marker);
 			}
-			gPlot.DrawLines(penRed, graphPoints);
+			// A line needs two points at least; a single point shows as its marker.
+			if(graphPoints.Length > 1)
+				gPlot.DrawLines(penRed, graphPoints);
 			gPlot.FillPath(redBrush, p);
 
 			// Title of the plot
@@ -436,10 +446,10 @@ namespace RALVAVO
 
 			// Destroy fonts used
 			arial10.Dispose(); arialBold11.Dispose(); arialBold12.Dispose(); arial8.Dispose(); 
-				
-			// Destroy plotting surface
-			gPlot.Dispose();
-			
+
+			// Destroy the path, matrix and format used; the plotting surface belongs to the
+			// paint or print event
+			p.Dispose(); drawMatrix.Dispose(); drawFormat.Dispose();
         }
 	}
 }

@@ -746,7 +746,8 @@ namespace RALVAVO
 			//Validate user input of the significance level
 			String strSignificanceLevel = tbxSignificanceLevel.Text.Trim();
 			// An empty entry counts as not a number. Only digits and '.' are accepted, so a minus
-			// sign or exponent is rejected.
+			// sign or exponent is rejected, and the entry must then read as one number.
+			double dSignificanceLevel = 0;
 			bool bIsNumber = strSignificanceLevel.Length == 0 ? false : true;
 			foreach (char c in strSignificanceLevel)
 			{
@@ -756,10 +757,10 @@ namespace RALVAVO
 					break;
 				}
 			}
-			if (bIsNumber)
+			if (bIsNumber && Double.TryParse(strSignificanceLevel, out dSignificanceLevel))
 			{
 				// The level is entered as a percentage, so 5 is compared against 0.05.
-				if (dPvalue < Convert.ToDouble(strSignificanceLevel)/100)
+				if (dPvalue < dSignificanceLevel/100)
 				{
 					// tbxTestResult is bound to Components.FailureTrend, so this text becomes the
 					// stored verdict. The strings must match the cases checked on load and on
@@ -822,6 +823,13 @@ namespace RALVAVO
 				MessageBox.Show(this, exceptionOleDB.Message, "Database Update Error",
 					MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
+			finally
+			{
+				cbTemp.Dispose();
+				oleDBAdapter.SelectCommand.Dispose();
+				oleDBAdapter.Dispose();
+				oleDBConnection.Dispose();
+			}
 		}
 
 		private void btnDataInput_Click(object sender, System.EventArgs e)
@@ -831,6 +839,7 @@ namespace RALVAVO
 			dataInputForm.ShowDialog(this);
 			// Adopts whatever component was selected in the data-input dialog.
 			this.BindingContext[dvmRalvavoDS, "Components"].Position = dataInputForm.GetCurrentCompnt();			
+			dataInputForm.Dispose();
 		}
 
 		private void btnClose_Click(object sender, System.EventArgs e)
@@ -901,7 +910,7 @@ namespace RALVAVO
 			}
 			if (Double.IsInfinity(x))
 			{
-				return (x < 0) ? 0 : 1;
+				return (x < 0) ? 2 : 0;
 			}
 
 			double x1, temp1, temp2;
@@ -1042,7 +1051,9 @@ namespace RALVAVO
 					string cellText = String.Format("{0}", counter);
 					int textWidth = Convert.ToInt32(e.Graphics.MeasureString(cellText, dgEventData.Font).Width);
 					// Centres the number within the row-header width of the EventData style.
-					e.Graphics.DrawString(cellText, dgEventData.Font, new SolidBrush(Color.Black), Convert.ToSingle(((dgEventData.TableStyles["EventData"].RowHeaderWidth - textWidth) / 2 ) + 2), Convert.ToSingle(height));
+					SolidBrush blackBrush = new SolidBrush(Color.Black);
+					e.Graphics.DrawString(cellText, dgEventData.Font, blackBrush, Convert.ToSingle(((dgEventData.TableStyles["EventData"].RowHeaderWidth - textWidth) / 2 ) + 2), Convert.ToSingle(height));
+					blackBrush.Dispose();
 
 					// new row position
 					height = height + buffer;

@@ -80,10 +80,31 @@ namespace RALVAVO.Tests
 			main.Dispose();
 
 			trend = Open(false, out main, 10.0, "F", 20.0, "F");
-			((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = "5%";
-			Assert.Equal(new string[] { "Trend Test Warning" },
-				TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(trend, "btnTrendTest_Click"); }));
-			Assert.Equal("", ((TextBox)TestDatabase.Member(trend, "tbxTestResult")).Text);
+			foreach (string level in new string[] { "5%", "1.2.3" })
+			{
+				((TextBox)TestDatabase.Member(trend, "tbxSignificanceLevel")).Text = level;
+				Assert.Equal(new string[] { "Trend Test Warning" },
+					TestDatabase.WithMessageBoxes(delegate { TestDatabase.Click(trend, "btnTrendTest_Click"); }));
+				Assert.Equal("", ((TextBox)TestDatabase.Member(trend, "tbxTestResult")).Text);
+			}
+			trend.Close();
+			main.Dispose();
+		}
+
+		[Fact]
+		public void PlotOfASingleFailureIsPaintedLeavingThePaintGraphicsToItsOwner()
+		{
+			RalvavoMain main;
+			TrendAnalysis trend = Open(false, out main, 30.0, "F", 50.0, "S");
+			TestDatabase.Click(trend, "btnPlotFailureData_Click");
+			GraphForm plot = (GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure");
+			using (Bitmap page = new Bitmap(plot.Width, plot.Height))
+			using (Graphics graphics = Graphics.FromImage(page))
+			{
+				TestDatabase.Call(plot, "GraphForm_Paint", plot, new PaintEventArgs(graphics, plot.ClientRectangle));
+				graphics.Clear(Color.White);
+			}
+			plot.Close();
 			trend.Close();
 			main.Dispose();
 		}
