@@ -69,6 +69,7 @@ namespace RALVAVO
 			{
 				if( components != null )
 					components.Dispose();
+				pd.Dispose(); pr.Dispose(); ps.Dispose(); pv.Dispose();
 			}
 			base.Dispose( disposing );
                 }
@@ -139,9 +140,9 @@ namespace RALVAVO
 		private void WeibullPlot_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			// Rebuilt from the form size on every paint, because pd_PrintPage overwrites both
-			// rectangles with the page's margin bounds.
-			rtGraph = new RectangleF(0, 0, this.Width, this.Height);
-			rtPlot = new RectangleF(80, 40, this.Width - 130, this.Height - 150);
+			// rectangles with the page's margin bounds. The form paints its client area only.
+			rtGraph = new RectangleF(0, 0, this.ClientSize.Width, this.ClientSize.Height);
+			rtPlot = new RectangleF(80, 40, this.ClientSize.Width - 130, this.ClientSize.Height - 150);
 			drawGraph(e.Graphics);
 		}
 		private void WeibullPlot_Resize(object sender, System.EventArgs e)
@@ -414,7 +415,9 @@ namespace RALVAVO
                         fontArial11b.Dispose();
                         fontArial8.Dispose();
                         fontArial12b.Dispose();
-                        gPlot.Dispose();
+                        gp.Dispose();
+                        m2.Dispose();
+                        sfVert.Dispose();
                 
 		} //drawGraph
 

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -43,6 +45,28 @@ namespace RALVAVO.Tests
 			RalvavoDataSet saved = (RalvavoDataSet)TestDatabase.Member(new RalvavoMain(connStr), "ralvavoDS");
 			Assert.Equal(1.9229517278947155, (double)saved.Components.FindByComponentName("Pump")["WeibullShape"], 10);
 			Assert.Equal(0.0, saved.Components.FindByComponentName("Pump")["WeibullLocation"]);
+		}
+
+		[Fact]
+		public void PlotIsPaintedLeavingThePaintGraphicsToItsOwner()
+		{
+			string connStr = TestDatabase.Create();
+			TestDatabase.Store(connStr, "Pump", 10.0, "F", 20.0, "F", 40.0, "F");
+			WeibullAnalysis weibull;
+			RalvavoMain main;
+			System.Collections.Generic.List<string> captions;
+			Estimate(connStr, 0, out weibull, out main, out captions);
+			TestDatabase.Click(weibull, "btnPlot_Click");
+			WeibullPlot plot = Application.OpenForms.OfType<WeibullPlot>().Single();
+			using (Bitmap page = new Bitmap(plot.Width, plot.Height))
+			using (Graphics graphics = Graphics.FromImage(page))
+			{
+				TestDatabase.Call(plot, "WeibullPlot_Paint", plot, new PaintEventArgs(graphics, plot.ClientRectangle));
+				graphics.Clear(Color.White);
+			}
+			plot.Close();
+			weibull.Close();
+			main.Dispose();
 		}
 
 		[Fact]
