@@ -448,7 +448,7 @@ namespace RALVAVO
 			arial10.Dispose(); arialBold11.Dispose(); arialBold12.Dispose(); arial8.Dispose(); 
 
 			// Destroy the path, matrix and format used; the plotting surface belongs to the
-			// paint or print event
+			// paint or print event.
 			p.Dispose(); drawMatrix.Dispose(); drawFormat.Dispose();
         }
 	}
