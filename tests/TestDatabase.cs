@@ -124,6 +124,19 @@ namespace RALVAVO.Tests
 			return null;
 		}
 
+		/// <summary>
+		/// Paints form through its Paint handler on a bitmap's Graphics, which stays usable after.
+		/// </summary>
+		public static void Paint(Form form, string handler)
+		{
+			using (System.Drawing.Bitmap page = new System.Drawing.Bitmap(form.Width, form.Height))
+			using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(page))
+			{
+				Call(form, handler, form, new PaintEventArgs(graphics, form.ClientRectangle));
+				graphics.Clear(System.Drawing.Color.White);
+			}
+		}
+
 		public static void Click(object form, string handler)
 		{
 			Call(form, handler, null, EventArgs.Empty);

@@ -98,12 +98,7 @@ namespace RALVAVO.Tests
 			TrendAnalysis trend = Open(false, out main, 30.0, "F", 50.0, "S");
 			TestDatabase.Click(trend, "btnPlotFailureData_Click");
 			GraphForm plot = (GraphForm)TestDatabase.Member(trend, "gfTotalNumberFailure");
-			using (Bitmap page = new Bitmap(plot.Width, plot.Height))
-			using (Graphics graphics = Graphics.FromImage(page))
-			{
-				TestDatabase.Call(plot, "GraphForm_Paint", plot, new PaintEventArgs(graphics, plot.ClientRectangle));
-				graphics.Clear(Color.White);
-			}
+			TestDatabase.Paint(plot, "GraphForm_Paint");
 			plot.Close();
 			trend.Close();
 			main.Dispose();

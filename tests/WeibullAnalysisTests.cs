@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -58,12 +57,7 @@ namespace RALVAVO.Tests
 			Estimate(connStr, 0, out weibull, out main, out captions);
 			TestDatabase.Click(weibull, "btnPlot_Click");
 			WeibullPlot plot = Application.OpenForms.OfType<WeibullPlot>().Single();
-			using (Bitmap page = new Bitmap(plot.Width, plot.Height))
-			using (Graphics graphics = Graphics.FromImage(page))
-			{
-				TestDatabase.Call(plot, "WeibullPlot_Paint", plot, new PaintEventArgs(graphics, plot.ClientRectangle));
-				graphics.Clear(Color.White);
-			}
+			TestDatabase.Paint(plot, "WeibullPlot_Paint");
 			plot.Close();
 			weibull.Close();
 			main.Dispose();
