@@ -169,7 +169,7 @@ namespace RALVAVO
 		{
 			// For printing, the same layout is fitted inside the page margins instead of the
 			// window.
-			rtGraph = new RectangleF(e.MarginBounds.Left, rtGraph.Y = e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
+			rtGraph = new RectangleF(e.MarginBounds.Left, e.MarginBounds.Top, e.MarginBounds.Width, e.MarginBounds.Height);
 			rtPlot = new RectangleF(rtGraph.Left + 80, rtGraph.Top + 40, rtGraph.Width - 130, rtGraph.Height - 150);
 			drawGraph(e.Graphics);
 		}
@@ -242,7 +242,6 @@ namespace RALVAVO
                 private void drawGraph(Graphics gPlot) {
                         Pen penRed = new Pen(Color.Red, 1);
                         Pen penBlack = new Pen(Color.Black, 1);
-                        Pen penBlue = new Pen(Color.Blue, 1);
                         Pen penGainsboroLines = new Pen(Color.Gainsboro, 1);
                         Pen penGainsboroDash = new Pen(Color.Gainsboro, 1);
                         penGainsboroDash.DashStyle = DashStyle.Dash;
@@ -272,19 +271,19 @@ namespace RALVAVO
                                                          99, 99.9 };                    
                         // The natural log is used for both the limits and every plotted x, so the
                         // base cancels in xm.
-                        double xloLog10 = Math.Log(xticks[0]);
-                        double xhiLog10 = Math.Log(xticks[xticks.Length-1]);
+                        double xloLog = Math.Log(xticks[0]);
+                        double xhiLog = Math.Log(xticks[xticks.Length-1]);
                         // Each percentage tick sits at ln(-ln(1 - F)) with F as a fraction, hence
                         // the 0.01 factor. This Weibull-paper transform straightens a Weibull CDF.
-                        double xyLog10 = Math.Log(-Math.Log(1-yticks[0]*.01));
-                        double ylo = Math.Log(-Math.Log(1-yticks[yticks.Length-1]*.01));
+                        double yloLog = Math.Log(-Math.Log(1-yticks[0]*.01));
+                        double yhiLog = Math.Log(-Math.Log(1-yticks[yticks.Length-1]*.01));
                         // coordinate calculations
-                        double xm = rtPlot.Width/(xhiLog10 - xloLog10);
-                        double xb = rtPlot.Left - xloLog10*xm;
+                        double xm = rtPlot.Width/(xhiLog - xloLog);
+                        double xb = rtPlot.Left - xloLog*xm;
                         // ym is negative so higher percentages plot upward; with yb, 99.9% lands
                         // on rtPlot.Top and 0.1% on rtPlot.Bottom.
-                        double ym = -(double)rtPlot.Height/(ylo - xyLog10);
-                        double yb = rtPlot.Top - ylo*ym;
+                        double ym = -rtPlot.Height/(yhiLog - yloLog);
+                        double yb = rtPlot.Top - yhiLog*ym;
                         // other variables
 		        SizeF lsx = new SizeF();
 		        SizeF lsy = new SizeF();
@@ -305,11 +304,11 @@ namespace RALVAVO
 		                else mrk = xticks[i].ToString("e1").Substring(0, 1);
 		                lsx = gPlot.MeasureString(mrk, fontArial10n);
 		                
-		                gPlot.DrawLine(penGainsboroLines, x1, Convert.ToSingle(rtPlot.Top), x1, Convert.ToSingle(rtPlot.Bottom));
-		                gPlot.DrawLine(penBlack, x1, Convert.ToSingle(rtPlot.Bottom), x1, Convert.ToSingle(rtPlot.Bottom)+dx);
+		                gPlot.DrawLine(penGainsboroLines, x1, rtPlot.Top, x1, rtPlot.Bottom);
+		                gPlot.DrawLine(penBlack, x1, rtPlot.Bottom, x1, rtPlot.Bottom+dx);
 		                gPlot.DrawString(mrk, fontArial10n, brushBlack, x1-0.5f*lsx.Width, rtPlot.Bottom+dx+0.2f*lsx.Height);
 		        } //for
-		        SizeF size10 = new SizeF(gPlot.MeasureString("10", fontArial10n));
+		        SizeF size10 = gPlot.MeasureString("10", fontArial10n);
 		        // One "x 10^n" caption per decade, drawn just left of the decade's upper tick.
 		        // tempn still holds the lower bound when temps is built, so n belongs to the lower
 		        // bound.
@@ -319,7 +318,7 @@ namespace RALVAVO
 		                temps = ((tempn.ToString("e1").Substring(4, 1) == "-")?"-":"") + Convert.ToInt16(tempn.ToString("e1").Substring(5)).ToString();
 		                tempn *= 10;
 		                float x3 = Convert.ToSingle(Math.Log(tempn)*xm+xb);
-		                SizeF size = new SizeF(gPlot.MeasureString(temps, fontArial8));
+		                SizeF size = gPlot.MeasureString(temps, fontArial8);
 		                // These two short crossing lines draw the multiplication sign in front of
 		                // "10".
 		                gPlot.DrawLine(penBlack, x3-size.Width-1.4f*size10.Width, rtPlot.Bottom+dx+lsx.Height+1.1f*size10.Height, x3-size.Width-1f*size10.Width, rtPlot.Bottom+dx+lsx.Height+0.7f*size10.Height);
@@ -335,11 +334,11 @@ namespace RALVAVO
 		                // Index 12 is the 63.2 entry of yticks; it gets a dashed line and a
 		                // right-side label. Keep this index in step if yticks changes.
 		                if (i != 12) {
-		                        gPlot.DrawLine(penGainsboroLines, Convert.ToSingle(rtPlot.Left), y1, Convert.ToSingle(rtPlot.Right), y1);
-		                        gPlot.DrawLine(penBlack, Convert.ToSingle(rtPlot.Left), y1, Convert.ToSingle(rtPlot.Left-dx), y1);
+		                        gPlot.DrawLine(penGainsboroLines, rtPlot.Left, y1, rtPlot.Right, y1);
+		                        gPlot.DrawLine(penBlack, rtPlot.Left, y1, rtPlot.Left-dx, y1);
 		                        gPlot.DrawString(yticks[i].ToString(), fontArial10n, brushBlack, new PointF(rtPlot.Left-dx-lsy.Width, y1-0.5f*lsy.Height));
 		                } else {
-		                        gPlot.DrawLine(penGainsboroDash, Convert.ToSingle(rtPlot.Left), y1, Convert.ToSingle(rtPlot.Right), y1);
+		                        gPlot.DrawLine(penGainsboroDash, rtPlot.Left, y1, rtPlot.Right, y1);
 		                        gPlot.DrawString(yticks[i].ToString(), fontArial10n, brushBlack, new PointF(rtPlot.Right+dx, y1-0.5f*lsy.Height));
 		                } //else
 		        } //for
@@ -347,13 +346,13 @@ namespace RALVAVO
 		        gPlot.DrawRectangle(penBlack, Rectangle.Truncate(rtPlot));
 		        // draw data
 		        GraphicsPath gp = new GraphicsPath();
-		        PointF[] ps = new PointF[xValues.Length];
+		        PointF[] graphPoints = new PointF[xValues.Length];
 		        for (int i = 0; i < xValues.Length; i++) {
-		                ps[i] = new PointF(
+		                graphPoints[i] = new PointF(
 		                        Convert.ToSingle(Math.Log(xValues[i])*xm+xb), 
 		                        Convert.ToSingle(Math.Log(-Math.Log(1-yValues[i]))*ym+yb));
 		                // Offsets by half the diameter so each dot is centred on its data point.
-		                gp.AddEllipse(ps[i].X-r*.5f, ps[i].Y-r*.5f, r, r);
+		                gp.AddEllipse(graphPoints[i].X-r*.5f, graphPoints[i].Y-r*.5f, r, r);
 		        } //for
 		        gPlot.FillPath(brushBlue, gp);
 		        // draw weibull parameters
@@ -381,18 +380,18 @@ namespace RALVAVO
 		        p4 = Convert.ToSingle(y3*ym+yb);
 		        gPlot.DrawLine(penRed, p1, p2, p3, p4);
 		        // draw titles
-		        SizeF sGraphLabel = new SizeF(gPlot.MeasureString(graphTitle, fontArial12b));
+		        SizeF sGraphLabel = gPlot.MeasureString(graphTitle, fontArial12b);
                         // Centred over the plot and vertically within the band above it.
                         gPlot.DrawString(graphTitle, fontArial12b, brushBlack,
                                 rtPlot.Left + .5f*(rtPlot.Width-sGraphLabel.Width),
                                 rtGraph.Top + .5f*((rtPlot.Top-rtGraph.Top-sGraphLabel.Height)));			
-                        SizeF sxLabel = new SizeF(gPlot.MeasureString(xTitle, fontArial11b));
+                        SizeF sxLabel = gPlot.MeasureString(xTitle, fontArial11b);
                         gPlot.DrawString(xTitle, fontArial11b, brushBlack,
                                 rtPlot.Left + .5f*(rtPlot.Width-sxLabel.Width), 
                                 rtGraph.Bottom - sxLabel.Height - .5f*(rtGraph.Bottom-rtPlot.Bottom-dx-sxLabel.Height));
                         StringFormat sfVert = new StringFormat();
                         sfVert.FormatFlags = StringFormatFlags.DirectionVertical;
-                        SizeF syLabel = new SizeF(gPlot.MeasureString(yTitle, fontArial11b, 1000, sfVert));
+                        SizeF syLabel = gPlot.MeasureString(yTitle, fontArial11b, 1000, sfVert);
                         Matrix m2 = new Matrix();
                         // DirectionVertical text runs top to bottom; rotating 180 degrees about
                         // the centre of the left margin makes the y title read bottom to top.
@@ -404,7 +403,6 @@ namespace RALVAVO
 
                         // clean up
                         penRed.Dispose();
-                        penBlue.Dispose();
                         penBlack.Dispose();
                         penGainsboroDash.Dispose();
                         penGainsboroLines.Dispose();
