@@ -167,7 +167,7 @@ namespace RALVAVO
 		{
 			// On paper the graph fills the margin bounds but only the top half of the page.
 			rtGraph = new RectangleF(e.MarginBounds.Left, 
-				rtGraph.Y = e.MarginBounds.Top,e.MarginBounds.Width, e.MarginBounds.Height/2f);
+				e.MarginBounds.Top,e.MarginBounds.Width, e.MarginBounds.Height/2f);
 			rtPlot = new RectangleF(rtGraph.Left + 80, rtGraph.Top + 40, 
 				rtGraph.Width-130, rtGraph.Height-150);
 			drawGraph(e.Graphics);
@@ -221,11 +221,10 @@ namespace RALVAVO
 			// Pens used in program
 			Pen penRed = new Pen(Color.Red, 1);
 			Pen penBlack = new Pen(Color.Black, 1);
-			Pen penBlue = new Pen(Color.Blue, 1);
 			Pen grayPen = new Pen(Color.Gainsboro, 1);
 
 			// Brushes used in program
-			SolidBrush redBrush = new SolidBrush(Color.Blue); 
+			SolidBrush blueBrush = new SolidBrush(Color.Blue); 
 			SolidBrush blackBrush = new SolidBrush(Color.Black); 
 			SolidBrush whiteBrush = new SolidBrush(Color.White); 
 
@@ -261,11 +260,8 @@ namespace RALVAVO
 
 			// Data for calculating location in image area. Uni-dimensional.
 
-			double[] xTicks = new double [3];
-			double[] yTicks = new double [3];
-			  
-			xTicks = graphAxisTicks(xmin, xmax);
-			yTicks = graphAxisTicks(ymin, ymax);
+			double[] xTicks = graphAxisTicks(xmin, xmax);
+			double[] yTicks = graphAxisTicks(ymin, ymax);
 			  
 			// Pixels per data unit. xReference puts xTicks[0] on rtPlot.Left and xTicks[1] on
 			// rtPlot.Right.
@@ -321,8 +317,8 @@ namespace RALVAVO
 						(xCoord-0.5f*xMeasure.Width), rtPlot.Bottom+gapFrame+0.2f*xMeasure.Height);
 				}
 
-				SizeF sExpPow = new SizeF(gPlot.MeasureString(xExpPow, arial8));
-				SizeF s10 = new SizeF(gPlot.MeasureString("10", arial10));
+				SizeF sExpPow = gPlot.MeasureString(xExpPow, arial8);
+				SizeF s10 = gPlot.MeasureString("10", arial10);
 
 				// This line and the next cross to draw a small "x", giving "x10" and the exponent
 				// at the lower right under the labels.
@@ -372,8 +368,8 @@ namespace RALVAVO
 						new PointF(rtPlot.Left-gapFrame-yMeasure.Width, (yCoord-0.5f*yMeasure.Height)));
 				}
 
-				SizeF sExpPow = new SizeF(gPlot.MeasureString(yExpPow, arial8));
-				SizeF s10 = new SizeF(gPlot.MeasureString("10", arial10));
+				SizeF sExpPow = gPlot.MeasureString(yExpPow, arial8);
+				SizeF s10 = gPlot.MeasureString("10", arial10);
 
 				// Same "x10" and exponent marker, placed above the top-left corner of the plot for
 				// the y axis.
@@ -404,22 +400,22 @@ namespace RALVAVO
 			// A line needs two points at least; a single point shows as its marker.
 			if(graphPoints.Length > 1)
 				gPlot.DrawLines(penRed, graphPoints);
-			gPlot.FillPath(redBrush, p);
+			gPlot.FillPath(blueBrush, p);
 
 			// Title of the plot
-			System.Drawing.SizeF titleMeasure = new SizeF(gPlot.MeasureString(graphTitle, arialBold12));
+			System.Drawing.SizeF titleMeasure = gPlot.MeasureString(graphTitle, arialBold12);
 			// Centred over the plot horizontally and within the top margin vertically.
 			gPlot.DrawString(graphTitle, arialBold12, blackBrush,
 				rtPlot.Left+0.5f*(rtPlot.Width-titleMeasure.Width), rtGraph.Top+0.5f*(rtPlot.Top-rtGraph.Top-titleMeasure.Height));
 			// Title of the X-Axis
-			System.Drawing.SizeF xTitleMeasure = new SizeF(gPlot.MeasureString(xTitle, arialBold11));
+			System.Drawing.SizeF xTitleMeasure = gPlot.MeasureString(xTitle, arialBold11);
 			gPlot.DrawString(xTitle, arialBold11, blackBrush,
 				rtPlot.Left+0.5f*(rtPlot.Width-xTitleMeasure.Width), 
 				rtGraph.Bottom-xTitleMeasure.Height-0.5f*(rtGraph.Bottom-rtPlot.Bottom));
 
             StringFormat drawFormat = new StringFormat();
             drawFormat.FormatFlags = StringFormatFlags.DirectionVertical;
-            SizeF yTitleMeasure = new SizeF(gPlot.MeasureString(yTitle, arialBold11, 2000, drawFormat));
+            SizeF yTitleMeasure = gPlot.MeasureString(yTitle, arialBold11, 2000, drawFormat);
 
             // Title of the Y-Axis
             // Using a Matrix, vertically rotate Y title so the title is read up from the bottom instead of down from the top
@@ -439,10 +435,10 @@ namespace RALVAVO
                 drawFormat);
 			
             // Destroy pens used
-            penRed.Dispose(); penBlack.Dispose(); penBlue.Dispose(); grayPen.Dispose();
+            penRed.Dispose(); penBlack.Dispose(); grayPen.Dispose();
 			
             // Destroy brushes used
-            redBrush.Dispose(); blackBrush.Dispose(); whiteBrush.Dispose();
+            blueBrush.Dispose(); blackBrush.Dispose(); whiteBrush.Dispose();
 
 			// Destroy fonts used
 			arial10.Dispose(); arialBold11.Dispose(); arialBold12.Dispose(); arial8.Dispose(); 
