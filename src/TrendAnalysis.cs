@@ -611,8 +611,7 @@ namespace RALVAVO
 		{
 			if (!gfTotalNumberFailure.Visible)
 			{
-				DataView dv = new DataView();
-				dv = dvmRalvavoDS.CreateDataView(ralvavoDS.Components);
+				DataView dv = dvmRalvavoDS.CreateDataView(ralvavoDS.Components);
 				// CreateDataView applies the manager's default sort, so the bound position indexes
 				// the same row here.
 				bool bIsEventDataGrouped = Convert.ToBoolean(dv[this.BindingContext[dvmRalvavoDS, "Components"].Position]["IsEventDataGrouped"]);
@@ -674,10 +673,9 @@ namespace RALVAVO
 
 		private void btnTrendTest_Click(object sender, System.EventArgs e)
 		{
-			DataView dv = new DataView();
-			dv = dvmRalvavoDS.CreateDataView(ralvavoDS.Components);
+			DataView dv = dvmRalvavoDS.CreateDataView(ralvavoDS.Components);
 			bool bIsEventDataGrouped = Convert.ToBoolean(dv[this.BindingContext[dvmRalvavoDS, "Components"].Position]["IsEventDataGrouped"]);
-			bool bIsLastFailureWithProgeny = false;
+			bool bIsLastEventSuspension = false;
 			if (bIsEventDataGrouped)
 			{
 				MessageBox.Show(this, "You cannot perform trend test to grouped event data!", "Trend Test Error",
@@ -696,11 +694,11 @@ namespace RALVAVO
 			// failure. The same formula then works with n-1 failures over the span ending at that
 			// age.
 			if (dgEventData[iEventDataCount - 1, 1].ToString() == "S")
-				bIsLastFailureWithProgeny = true;
+				bIsLastEventSuspension = true;
 			if (RalvavoVersion.ralvavoAcademic == true)
 			{
 				// The cap compares the number of failures, leaving out a final "S" row.
-				if ((bIsLastFailureWithProgeny ? iEventDataCount - 1 : iEventDataCount) > RalvavoVersion.iMaxNumObservations)
+				if ((bIsLastEventSuspension ? iEventDataCount - 1 : iEventDataCount) > RalvavoVersion.iMaxNumObservations)
 				{
 					iEventDataCount = RalvavoVersion.iMaxNumObservations;
 					MessageBox.Show(this, "Only the first 6 failures are included in the analysis! If you want to analyze more failures, please buy the full version of RALVAVO.", "Full Version of RALVAVO May Be Required",
@@ -780,7 +778,7 @@ namespace RALVAVO
 				object[] param = 
 					{
 						cbxComponentName.Text,
-						bIsLastFailureWithProgeny ? iEventDataCount - 1 : iEventDataCount,
+						bIsLastEventSuspension ? iEventDataCount - 1 : iEventDataCount,
 						dCumTime[iEventDataCount - 1],
 						lblAgeUnitValue.Text,
 						lblTestStatisticValue.Text,
@@ -924,7 +922,7 @@ namespace RALVAVO
 			// above that.
 			if (x1 <= 0.46875)
 			{  // Use a rational function approximation
-				double[,] a9_1 = 
+				double[,] smallXCoef = 
 					{
 						{3.16112374387056550, 23.60129095234412093},
 						{113.8641541510501560, 244.0246379344441733},
@@ -935,23 +933,23 @@ namespace RALVAVO
 
 				z = x1 * x1;
 
-				temp1 = a9_1[4, 0] * z;
+				temp1 = smallXCoef[4, 0] * z;
 				temp2 = z;
 
 				for (i = 0; i <= 2; i ++)
 				{
-					temp1 = (temp1 + a9_1[i, 0]) * z;
-					temp2 = (temp2 + a9_1[i, 1]) * z;
+					temp1 = (temp1 + smallXCoef[i, 0]) * z;
+					temp2 = (temp2 + smallXCoef[i, 1]) * z;
 				}
 				
 				// Uses the signed x because erf is odd, so 1 - erf(x) is also correct for negative
 				// x.
-				temp1 = x * (temp1 + a9_1[3, 0]) / (temp2 + a9_1[3, 1]);
+				temp1 = x * (temp1 + smallXCoef[3, 0]) / (temp2 + smallXCoef[3, 1]);
 				return 1.0 - temp1;
 			}
 			else if ((x1 > 0.46875) & (x1 <= 4.0))
 			{
-				double[,] a10_1 = {
+				double[,] midXCoef = {
 									  {0.56418849698867010, 15.74492611070983473},
 									  {8.8831497943883770, 117.6939508913124989},
 									  {66.11919063714163000, 537.1811018620098575},
@@ -963,16 +961,16 @@ namespace RALVAVO
 									  {2.15311535474403846e-8, 0.0}
 								  };
 
-				temp1 = a10_1[8, 0] * x1;
+				temp1 = midXCoef[8, 0] * x1;
 				temp2 = x1;
 
 				for (i = 0; i <= 6; i++)
 				{
-					temp1 = (temp1 + a10_1[i, 0]) * x1;
-					temp2 = (temp2 + a10_1[i, 1]) * x1;
+					temp1 = (temp1 + midXCoef[i, 0]) * x1;
+					temp2 = (temp2 + midXCoef[i, 1]) * x1;
 				}
 
-				temp1 = (temp1 + a10_1[7, 0]) / (temp2 + a10_1[7, 1]);
+				temp1 = (temp1 + midXCoef[7, 0]) / (temp2 + midXCoef[7, 1]);
 
 				// Splits x squared as z squared + del, with z rounded down to a multiple of 1/16,
 				// to limit rounding error in exp(-x squared). Example: x = 1.3 gives z = 1.25 and
@@ -987,7 +985,7 @@ namespace RALVAVO
 			}
 			else  // Use a large-x approximation
 			{
-				double[,] a11_1 = {
+				double[,] largeXCoef = {
 									  {0.30532663496123236, 2.568520192289822},
 									  {0.36034489994980445, 1.8729528499234604},
 									  {0.12578172611122926, 0.5279051029514285},
@@ -998,16 +996,16 @@ namespace RALVAVO
 
 				z = 1.0 / (x1 * x1);
 
-				temp1 = a11_1[5, 0] * z;
+				temp1 = largeXCoef[5, 0] * z;
 				temp2 = z;
 
 				for (i = 0; i <= 3; i++)
 				{
-					temp1 = (temp1 + a11_1[i, 0]) * z;
-					temp2 = (temp2 + a11_1[i, 1]) * z;
+					temp1 = (temp1 + largeXCoef[i, 0]) * z;
+					temp2 = (temp2 + largeXCoef[i, 1]) * z;
 				}
 
-				temp1 = z * (temp1 + a11_1[4, 0]) / (temp2 + a11_1[4, 1]);
+				temp1 = z * (temp1 + largeXCoef[4, 0]) / (temp2 + largeXCoef[4, 1]);
 				// The leading term of the large-x expansion is 1/(sqrt(pi) x).
 				temp1 = (1 / Math.Sqrt(Math.PI) - temp1) / x1;
 
