@@ -559,8 +559,7 @@ namespace RALVAVO
 
 			// The event type cell accepts one upper-case character, and the key handler below
 			// admits only F or S.
-			TextBox dtb = new TextBox();
-			dtb = dgcEventType.TextBox;
+			TextBox dtb = dgcEventType.TextBox;
 			dtb.CharacterCasing = CharacterCasing.Upper;
 			dtb.MaxLength = 1;
 			tipEventData.SetToolTip(dtb, "Enter F for failure or S for suspension.");
@@ -583,11 +582,10 @@ namespace RALVAVO
 		/// </summary>
 		private void tcComponent_DrawItem(object sender, DrawItemEventArgs e)
 		{
-			Brush _TextBrush, _TextBrush2, _TabBrush, _DotBrush;
+			Brush _TextBrush, _TabBrush, _DotBrush;
 			Font _TabFont = new Font(e.Font, FontStyle.Regular );
 
 			_TextBrush = new SolidBrush(SystemColors.WindowText);
-			_TextBrush2 = new SolidBrush(Color.Thistle);
 			_DotBrush = new SolidBrush(SystemColors.Control);
 
 			if(e.Index == tcComponent.SelectedIndex)
@@ -623,7 +621,6 @@ namespace RALVAVO
 			_TabFont.Dispose();
 			_TabBrush.Dispose();
 			_TextBrush.Dispose();
-			_TextBrush2.Dispose();
 			_DotBrush.Dispose();
 			_StringFlags.Dispose();
 
@@ -839,9 +836,7 @@ namespace RALVAVO
 		{
 			if(ralvavoDS.HasChanges())
 			{
-				DataSet ralvavoDSModified = new DataSet();
-				
-				ralvavoDSModified = ralvavoDS.GetChanges(DataRowState.Modified);
+				DataSet ralvavoDSModified = ralvavoDS.GetChanges(DataRowState.Modified);
 
 				if(ralvavoDS.HasChanges(DataRowState.Added) || ralvavoDS.HasChanges(DataRowState.Deleted))
 					btnUpdateDB.Enabled = true; 
@@ -854,11 +849,8 @@ namespace RALVAVO
 						{
 							for (int i=0; i < numCols; i++) 
 							{
-								object oldvalue = new object();
-								oldvalue = dr[i, DataRowVersion.Original];
-							
-								object newvalue = new object();
-								newvalue = dr[i, DataRowVersion.Current];
+								object oldvalue = dr[i, DataRowVersion.Original];
+								object newvalue = dr[i, DataRowVersion.Current];
 
 								if( !(oldvalue.Equals(newvalue)) )
 								{
@@ -921,8 +913,7 @@ namespace RALVAVO
 
 		private void btnPrintData_Click(object sender, System.EventArgs e)
 		{
-			RalvavoDataSet ralvavoDSForPrinting = new RalvavoDataSet();
-			ralvavoDSForPrinting = (RalvavoDataSet)ralvavoDS.Copy();
+			RalvavoDataSet ralvavoDSForPrinting = (RalvavoDataSet)ralvavoDS.Copy();
 
 			// Select() returns an array, so rows can be removed from the copy while looping. The
 			// combo shares the current component, so only that component is kept for printing, and
@@ -934,10 +925,8 @@ namespace RALVAVO
 					ralvavoDSForPrinting.Components.Rows.Remove(dr);
 				}
 			}
-			{
-				PrintData printDataReport = new PrintData(ralvavoDSForPrinting);
-				printDataReport.ShowDialog(this); 
-			}
+			PrintData printDataReport = new PrintData(ralvavoDSForPrinting);
+			printDataReport.ShowDialog(this); 
 		}
 
 		private void btnImport_Click(object sender, System.EventArgs e)
@@ -1124,36 +1113,36 @@ namespace RALVAVO
 					{
 						if(Convert.ToBoolean(dataImport.options[0]) | Convert.ToBoolean(dataImport.options[1]) | Convert.ToBoolean(dataImport.options[2]))
 						{
-							OleDbConnection importDataConnection = new OleDbConnection(ConnStr);
+							OleDbConnection exportDataConnection = new OleDbConnection(ConnStr);
 					
-							importDataConnection.Open();
+							exportDataConnection.Open();
 					
 							if(Convert.ToBoolean(dataImport.options[0]))
 							{
-								string strImportData;
+								string strExportData;
 								int pos;
 
 								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
 									// Components lists its columns explicitly. The other two
 									// tables export every column.
-									strImportData = "SELECT ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit INTO [Excel 8.0; DATABASE=" +
+									strExportData = "SELECT ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit INTO [Excel 8.0; DATABASE=" +
 										saveFileDialog.FileName +
 										"].[Components] FROM Components";	
 								}
 								else
 								{
 									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
-									strImportData = "SELECT ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit INTO [Text; DATABASE=" +
+									strExportData = "SELECT ComponentName,PrevReplCost,FailReplCost,AgeUnit,CostUnit INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
 										"] FROM Components";
 								}
 
-								OleDbCommand importDataCommand = new OleDbCommand(strImportData, importDataConnection);
+								OleDbCommand exportDataCommand = new OleDbCommand(strExportData, exportDataConnection);
 								try 
 								{
-									importDataCommand.ExecuteNonQuery();
+									exportDataCommand.ExecuteNonQuery();
 								}
 								catch(Exception ex) 
 								{
@@ -1163,27 +1152,27 @@ namespace RALVAVO
 
 							if(Convert.ToBoolean(dataImport.options[1]))
 							{
-								string strImportData;
+								string strExportData;
 								int pos;
 
 								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
-									strImportData = "SELECT * INTO [Excel 8.0; DATABASE=" + saveFileDialog.FileName +
+									strExportData = "SELECT * INTO [Excel 8.0; DATABASE=" + saveFileDialog.FileName +
 										"].[EventData] FROM EventData";
 								}
 								else
 								{
 									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
-									strImportData = "SELECT * INTO [Text; DATABASE=" +
+									strExportData = "SELECT * INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
 										"] FROM EventData";
 								}
 
-								OleDbCommand importDataCommand = new OleDbCommand(strImportData, importDataConnection);
+								OleDbCommand exportDataCommand = new OleDbCommand(strExportData, exportDataConnection);
 								try 
 								{
-									importDataCommand.ExecuteNonQuery();
+									exportDataCommand.ExecuteNonQuery();
 								}
 								catch(Exception ex) 
 								{
@@ -1193,28 +1182,28 @@ namespace RALVAVO
 
 							if(Convert.ToBoolean(dataImport.options[2]))
 							{
-								string strImportData;
+								string strExportData;
 								int pos;
 
 								if(saveFileDialog.FileName.EndsWith("xls", StringComparison.OrdinalIgnoreCase))
 								{
-									strImportData = "SELECT * INTO [Excel 8.0; DATABASE=" +
+									strExportData = "SELECT * INTO [Excel 8.0; DATABASE=" +
 										saveFileDialog.FileName +
 										"].[OperatingCost] FROM OperatingCost";
 								}
 								else
 								{
 									pos = saveFileDialog.FileName.LastIndexOf(Path.DirectorySeparatorChar);
-									strImportData = "SELECT * INTO [Text; DATABASE=" +
+									strExportData = "SELECT * INTO [Text; DATABASE=" +
 										saveFileDialog.FileName.Substring(0,pos) + 
 										"].[" + saveFileDialog.FileName.Substring(pos+1) + 
 										"] FROM OperatingCost";
 								}
 
-								OleDbCommand importDataCommand = new OleDbCommand(strImportData, importDataConnection);
+								OleDbCommand exportDataCommand = new OleDbCommand(strExportData, exportDataConnection);
 								try 
 								{
-									importDataCommand.ExecuteNonQuery();
+									exportDataCommand.ExecuteNonQuery();
 								}
 								catch(Exception ex) 
 								{
@@ -1222,7 +1211,7 @@ namespace RALVAVO
 								}	
 							}
 
-							importDataConnection.Close();
+							exportDataConnection.Close();
 						}
 					}
 				}
