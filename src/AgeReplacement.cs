@@ -959,15 +959,15 @@ namespace RALVAVO
 				}
 			}
 
-			// Bucket components
+			// Bind components
 			cbxComponentName.DataSource	= dvmRalvavoDS;
 			cbxComponentName.DisplayMember = "Components.ComponentName";
 
-			// Bucket activities
+			// Bind activities
 			dgEventData.DataSource	= dvmRalvavoDS;
 			dgEventData.DataMember	= "Components.ComponentsEventData";
 
-			// Bucket values
+			// Bind values
 			lblPrevReplCostValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.PrevReplCost");
 			lblFailureCostValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.FailReplCost");
 			lblAgeUnitValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.AgeUnit");
@@ -976,17 +976,17 @@ namespace RALVAVO
 			lblNumCompntServiceValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.NumCompntService");
 			tbxDescriptionValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.Description");
 
-			// Bucket weibull parameters
+			// Bind weibull parameters
 			tbxShape.DataBindings.Add("Text", dvmRalvavoDS, "Components.WeibullShape");
 			tbxScale.DataBindings.Add("Text", dvmRalvavoDS, "Components.WeibullScale");
 			lblLocationValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.WeibullLocation");
 
-			// Bucket optimal age replacement parameters
+			// Bind optimal age replacement parameters
 			tbxOptimalPRAge.DataBindings.Add("Text", dvmRalvavoDS, "Components.OptimalAgeRepl");
 			tbxAverageTotalCost.DataBindings.Add("Text", dvmRalvavoDS, "Components.CostOptimalAgeRepl");
 			tbxAveragePRCost.DataBindings.Add("Text", dvmRalvavoDS, "Components.PRCostOptimalAgeRepl");
 
-			// Bucket event data grouped
+			// Bind event data grouped
 			lblIsEventDataGroupedValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.IsEventDataGrouped");
 
 			// Add event handling
@@ -1069,7 +1069,7 @@ namespace RALVAVO
 		{
 			// Declare
 			double prevReplCost, failReplCost, mu;
-			double k, alpha, age, OLC, expLC, AC;
+			double k, alpha, scaledLocation, OLC, expLC, AC;
 			double applyAge;
 			object[] disp				= new object[8];
 
@@ -1114,13 +1114,13 @@ namespace RALVAVO
 			mu				= prevReplCost/failReplCost;
 			alpha			= Convert.ToDouble(tbxShape.Text);
 			k				= Convert.ToDouble(tbxScale.Text);
-			age				= Convert.ToDouble(lblLocationValue.Text)/k;
+			scaledLocation	= Convert.ToDouble(lblLocationValue.Text)/k;
 
 			// Find the optimal age replacement period
 			if(alpha <= 1)
 			{
 				applyAge	= Double.PositiveInfinity;
-				OLC			= failReplCost/k/(age + bFunc.gamma(1 + 1/alpha));
+				OLC			= failReplCost/k/(scaledLocation + bFunc.gamma(1 + 1/alpha));
 				AC			= 0;
 			}
 			else
@@ -1128,12 +1128,12 @@ namespace RALVAVO
 				// Upper end of the bisection bracket, in scaled age; the lower end is the location
 				// itself. It needs alpha > 1, which this branch guarantees, and mu < 1. When mu >=
 				// 1 the base is infinite or negative, and Math.Pow then gives infinity or NaN.
-				double x1	= Math.Pow(1/(1-mu)/(alpha*age+bFunc.gamma(1/alpha)), 1/(alpha-1)) + age;
+				double x1	= Math.Pow(1/(1-mu)/(alpha*scaledLocation+bFunc.gamma(1/alpha)), 1/(alpha-1)) + scaledLocation;
 				// The root is found on scaled age (age / k) with costs scaled by failReplCost.
 				// Both are converted back to real units afterwards.
-				applyAge	= biSectionFzero(age, x1, 0.000001, alpha, age, mu);
-				OLC			= failReplCost/k * averageTotalCost(applyAge, alpha, age, mu);
-				AC			= failReplCost/k * averageTotalPRCost(applyAge, alpha, age, mu);
+				applyAge	= biSectionFzero(scaledLocation, x1, 0.000001, alpha, scaledLocation, mu);
+				OLC			= failReplCost/k * averageTotalCost(applyAge, alpha, scaledLocation, mu);
+				AC			= failReplCost/k * averageTotalPRCost(applyAge, alpha, scaledLocation, mu);
 				// The rescale to real age units must come after OLC and AC, because those take the
 				// scaled age.
 				applyAge	= applyAge * k;
@@ -1150,7 +1150,7 @@ namespace RALVAVO
 			this.BindingContext[dvmRalvavoDS, "Components"].EndCurrentEdit();
 
 			// Create a output report for the optimal age replacement policy
-			expLC			= Math.Pow(applyAge/k-age, alpha);
+			expLC			= Math.Pow(applyAge/k-scaledLocation, alpha);
 			disp[0]			= cbxComponentName.Text;
 			disp[1]			= lblAgeUnitValue.Text;
 			disp[2]			= lblCostUnitValue.Text;
@@ -1159,7 +1159,7 @@ namespace RALVAVO
 			disp[5]			= Math.Round(OLC,2);
 			// Failure-only cost rate, the same formula as the shape <= 1 branch, shown for
 			// comparison.
-			disp[6]			= Math.Round(failReplCost/k/(age + bFunc.gamma(1 + 1/alpha)),2);
+			disp[6]			= Math.Round(failReplCost/k/(scaledLocation + bFunc.gamma(1 + 1/alpha)),2);
 			// Percentage of units surviving to the replacement age, 100*e^-((t/k -
 			// location/k)^alpha). With an infinite age this is 0.
 			disp[7]			= Math.Round(Math.Exp(-expLC)*100, 2);
@@ -1172,7 +1172,7 @@ namespace RALVAVO
 		{
 			// Declare
 			double prevReplCost, failReplCost, mu;
-			double k, alpha, age, OLC, expLC, AC;
+			double k, alpha, scaledLocation, OLC, expLC, AC;
 			double applyAge;
 			object[] disp				= new object[8];
 
@@ -1223,7 +1223,7 @@ namespace RALVAVO
 			mu				= prevReplCost/failReplCost;
 			alpha			= Convert.ToDouble(tbxShape.Text);
 			k				= Convert.ToDouble(tbxScale.Text);
-			age				= Convert.ToDouble(lblLocationValue.Text)/k;
+			scaledLocation	= Convert.ToDouble(lblLocationValue.Text)/k;
 			if(!Double.TryParse(tbxUserDefinedPRAge.Text, out applyAge))
 			{
 				MessageBox.Show(this, "Please enter a number for the user-defined preventive replacement " +
@@ -1233,18 +1233,18 @@ namespace RALVAVO
 			}
 			// The user's age is in real units and is scaled by k here. An age at or below the
 			// location gives a negative base, and Math.Pow then returns NaN.
-			OLC				= failReplCost/k * averageTotalCost(applyAge/k, alpha, age, mu);
-			AC				= failReplCost/k * averageTotalPRCost(applyAge/k, alpha, age, mu);
+			OLC				= failReplCost/k * averageTotalCost(applyAge/k, alpha, scaledLocation, mu);
+			AC				= failReplCost/k * averageTotalPRCost(applyAge/k, alpha, scaledLocation, mu);
 
 			// Create a output report for the user-defined age replacement policy
-			expLC			= Math.Pow(applyAge/k-age, alpha);
+			expLC			= Math.Pow(applyAge/k-scaledLocation, alpha);
 			disp[0]			= cbxComponentName.Text;
 			disp[1]			= lblAgeUnitValue.Text;
 			disp[2]			= lblCostUnitValue.Text;
 			disp[3]			= applyAge;
 			disp[4]			= Math.Round(AC,2);
 			disp[5]			= Math.Round(OLC,2);
-			disp[6]			= Math.Round(failReplCost/k/(age + bFunc.gamma(1 + 1/alpha)),2);
+			disp[6]			= Math.Round(failReplCost/k/(scaledLocation + bFunc.gamma(1 + 1/alpha)),2);
 			disp[7]			= Math.Round(Math.Exp(-expLC)*100, 2);
 
 			// Display the results
@@ -1346,7 +1346,7 @@ namespace RALVAVO
 			{
 				// Declare
 				double prevReplCost, failReplCost, mu;
-				double k, alpha, age;
+				double k, alpha, scaledLocation;
 				double startTau			= 0;
 				double endTau			= 0;
 				double accuracy			= 0.01;
@@ -1391,7 +1391,7 @@ namespace RALVAVO
 				mu				= prevReplCost/failReplCost;
 				alpha			= Convert.ToDouble(tbxShape.Text);
 				k				= Convert.ToDouble(tbxScale.Text);
-				age				= Convert.ToDouble(lblLocationValue.Text)/k;
+				scaledLocation	= Convert.ToDouble(lblLocationValue.Text)/k;
 
 				// Determine start tau and end tau
 				if(alpha>=1.1 && alpha<=1.3)
@@ -1409,8 +1409,8 @@ namespace RALVAVO
 					startTau	= 0.1;
 					endTau		= 15;
 				}
-				startTau		+= age;
-				endTau			+= age;
+				startTau		+= scaledLocation;
+				endTau			+= scaledLocation;
 
 				// Output value
 				int numOfEle	= Convert.ToInt32((endTau-startTau)/accuracy)+1;
@@ -1419,7 +1419,7 @@ namespace RALVAVO
 				for(int i=0; i<numOfEle; i++)
 				{
 					xAry[i]		= startTau + i*accuracy;
-					yAry[i]		= (failReplCost/k) * (averageTotalCost(xAry[i],alpha,age,mu));
+					yAry[i]		= (failReplCost/k) * (averageTotalCost(xAry[i],alpha,scaledLocation,mu));
 					// Cost is computed on the scaled age first, then x is converted to real age
 					// for the axis.
 					xAry[i]		= xAry[i] * k;
@@ -1501,15 +1501,15 @@ namespace RALVAVO
 				}
 			}
 
-			// Bucket components
+			// Bind components
 			cbxComponentName.DataSource	= dvmRalvavoDS;
 			cbxComponentName.DisplayMember = "Components.ComponentName";
 
-			// Bucket activities
+			// Bind activities
 			dgEventData.DataSource	= dvmRalvavoDS;
 			dgEventData.DataMember	= "Components.ComponentsEventData";
 
-			// Bucket values
+			// Bind values
 			lblPrevReplCostValue.DataBindings.Clear();
 			lblPrevReplCostValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.PrevReplCost");
 			lblFailureCostValue.DataBindings.Clear();
@@ -1525,7 +1525,7 @@ namespace RALVAVO
 			tbxDescriptionValue.DataBindings.Clear();
 			tbxDescriptionValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.Description");
 
-			// Bucket weibull parameters
+			// Bind weibull parameters
 			tbxShape.DataBindings.Clear();
 			tbxShape.DataBindings.Add("Text", dvmRalvavoDS, "Components.WeibullShape");
 			tbxScale.DataBindings.Clear();
@@ -1533,7 +1533,7 @@ namespace RALVAVO
 			lblLocationValue.DataBindings.Clear();
 			lblLocationValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.WeibullLocation");
 
-			// Bucket optimal age replacement parameters
+			// Bind optimal age replacement parameters
 			tbxOptimalPRAge.DataBindings.Clear();
 			tbxOptimalPRAge.DataBindings.Add("Text", dvmRalvavoDS, "Components.OptimalAgeRepl");
 			tbxAverageTotalCost.DataBindings.Clear();
@@ -1541,7 +1541,7 @@ namespace RALVAVO
 			tbxAveragePRCost.DataBindings.Clear();
 			tbxAveragePRCost.DataBindings.Add("Text", dvmRalvavoDS, "Components.PRCostOptimalAgeRepl");
 
-			// Bucket event data grouped
+			// Bind event data grouped
 			lblIsEventDataGroupedValue.DataBindings.Clear();
 			lblIsEventDataGroupedValue.DataBindings.Add("Text", dvmRalvavoDS, "Components.IsEventDataGrouped");
 
@@ -1638,7 +1638,7 @@ namespace RALVAVO
 					int headerWidth		= Convert.ToInt32(e.Graphics.MeasureString(rowHeader, dgEventData.Font).Width);
 					SolidBrush blackBrush	= new SolidBrush(Color.Black);
 					e.Graphics.DrawString(rowHeader, dgEventData.Font, blackBrush, 
-						(dgEventData.TableStyles["EventData"].RowHeaderWidth - headerWidth) / 2 + 2, (float)currY);
+						(dgEventData.TableStyles["EventData"].RowHeaderWidth - headerWidth) / 2 + 2, currY);
 					blackBrush.Dispose();
 					currY		+= cellHeight;
 					currRow++;
@@ -1654,22 +1654,21 @@ namespace RALVAVO
 		// Age pool function for events
 		private void AgePool()
 		{
-			DataTable dtTemp		= new DataTable();
-			dtTemp					= ralvavoDSdisp.EventData.Clone();
+			DataTable dtTemp		= ralvavoDSdisp.EventData.Clone();
 			DataRow[] foundRows;
-			int tempAge, tempFreq, tempRowNum, j;
+			int groupFirstRow, tempFreq, tempRowNum, j;
 			foreach(DataRow dr in ralvavoDSdisp.Components.Rows)
 			{
 				// Doubling single quotes keeps a name containing ' valid inside the filter
 				// expression.
 				foundRows			= ralvavoDSdisp.EventData.Select("ComponentName='" + dr["ComponentName"].ToString().Replace("'", "''") + "'", "Age, EventType Asc");
-				tempAge				= 0;
+				groupFirstRow		= 0;
 				tempFreq			= 0;
 				tempRowNum			= 0;
 				for(int i=0; i<foundRows.Length; i++)
 				{
 					// Ages and types are compared as strings, so only identical text merges.
-					if(foundRows[i]["Age"].ToString()==foundRows[tempAge]["Age"].ToString() && foundRows[i]["EventType"].ToString()==foundRows[tempAge]["EventType"].ToString())
+					if(foundRows[i]["Age"].ToString()==foundRows[groupFirstRow]["Age"].ToString() && foundRows[i]["EventType"].ToString()==foundRows[groupFirstRow]["EventType"].ToString())
 					{
 						tempFreq	+= Convert.ToInt32(foundRows[i]["Frequency"]);
 					}
@@ -1677,13 +1676,13 @@ namespace RALVAVO
 					{
 						// Values are matched to EventData columns by position: name, sequence
 						// number, age, frequency, type.
-						dtTemp.Rows.Add(new object[] {dr["ComponentName"].ToString(), tempRowNum++, foundRows[tempAge]["Age"], tempFreq, foundRows[tempAge]["EventType"].ToString()});
-						tempAge		= i;
+						dtTemp.Rows.Add(new object[] {dr["ComponentName"].ToString(), tempRowNum++, foundRows[groupFirstRow]["Age"], tempFreq, foundRows[groupFirstRow]["EventType"].ToString()});
+						groupFirstRow	= i;
 						tempFreq	= Convert.ToInt32(foundRows[i]["Frequency"]);
 					}
 					if(i==foundRows.Length-1)
 					{
-						dtTemp.Rows.Add(new object[] {dr["ComponentName"].ToString(), tempRowNum++, foundRows[tempAge]["Age"], tempFreq, foundRows[tempAge]["EventType"].ToString()});
+						dtTemp.Rows.Add(new object[] {dr["ComponentName"].ToString(), tempRowNum++, foundRows[groupFirstRow]["Age"], tempFreq, foundRows[groupFirstRow]["EventType"].ToString()});
 					}
 				}
 			}
