@@ -18,7 +18,9 @@
 //   when their current row is deleted (so the related lists stay on the deleted row's children),
 //   raise no CurrentChanged when a list gets its first current row, end an edit without first
 //   writing the bound controls' values into the row, and do not show a change made in the data
-//   to the current row.
+//   to the current row;
+// - a form being closed validates all its controls, not only the one with the focus, so that a
+//   text box bound to an empty number keeps the form open.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -81,6 +83,8 @@ namespace MonoWinForms
 				prefix: new HarmonyMethod(typeof(MonoWinFormsBinding), "PullBeforeEndEdit"));
 			harmony.Patch(AccessTools.Method(typeof(CurrencyManager), "ListChangedHandler"),
 				postfix: new HarmonyMethod(typeof(MonoWinFormsBinding), "ShowChangedCurrentRow"));
+			harmony.Patch(AccessTools.Method(typeof(Form), "WmClose"),
+				transpiler: new HarmonyMethod(typeof(MonoWinFormsBinding), "ValidateActiveOnClose"));
 			Type related = typeof(Control).Assembly.GetType("System.Windows.Forms.RelatedCurrencyManager");
 			HarmonyMethod childList = new HarmonyMethod(typeof(MonoWinFormsBinding), "ChildListOfParent");
 			harmony.Patch(AccessTools.Constructor(related, new Type[] { typeof(BindingManagerBase), typeof(PropertyDescriptor) }), transpiler: childList);
@@ -284,6 +288,34 @@ namespace MonoWinForms
 			if (!pulling && e.ListChangedType == ListChangedType.ItemChanged && e.NewIndex == ___listposition && !___editing)
 				foreach (Binding binding in __instance.Bindings)
 					AccessTools.Method(typeof(Binding), "PushData", Type.EmptyTypes).Invoke(binding, null);
+		}
+
+		/// <summary>
+		/// In Form.WmClose, ValidateChildren() becomes ValidateActiveControl(form).
+		/// </summary>
+		private static IEnumerable<CodeInstruction> ValidateActiveOnClose(IEnumerable<CodeInstruction> instructions)
+		{
+			MethodInfo validateChildren = AccessTools.Method(typeof(ContainerControl), "ValidateChildren", Type.EmptyTypes);
+			foreach (CodeInstruction instruction in instructions)
+			{
+				if (instruction.Calls(validateChildren))
+					yield return new CodeInstruction(OpCodes.Call, AccessTools.Method(typeof(MonoWinFormsBinding), "ValidateActiveControl")).MoveLabelsFrom(instruction);
+				else
+					yield return instruction;
+			}
+		}
+
+		/// <summary>
+		/// As in .NET, a form being closed validates the control that has the focus (the others
+		/// were validated when they lost it).
+		/// </summary>
+		private static bool ValidateActiveControl(Form form)
+		{
+			Control active = form.ActiveControl;
+			while (active is ContainerControl && ((ContainerControl)active).ActiveControl != null)
+				active = ((ContainerControl)active).ActiveControl;
+			return active == null || !active.CausesValidation
+				|| (bool)AccessTools.Method(typeof(ContainerControl), "ValidateControl").Invoke(form, new object[] { active });
 		}
 
 		/// <summary>

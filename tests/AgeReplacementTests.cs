@@ -101,5 +101,17 @@ namespace RALVAVO.Tests
 			age.Close();
 			main.Dispose();
 		}
+
+		[Fact]
+		public void CloseLeavesAComponentWithoutOptimalAgeAndShowsTheMainWindow()
+		{
+			RalvavoMain main;
+			string connStr;
+			AgeReplacement age = Open(2.0, RalvavoVersion.fixedPrevReplCost, out main, out connStr);
+			age.Close();
+			Assert.True(age.IsDisposed);
+			Assert.True(main.Visible);
+			main.Dispose();
+		}
 	}
 }
